@@ -1,0 +1,70 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+
+// V = Vertical
+namespace SELTANIA.RChart {
+	/**
+	 * This class implements a label for an vertical axis.
+	 **/
+	public class VAxisLabel : AxisLabel {
+		// Create a new label
+		//
+		// t - txt to show
+		// c - color
+		// f - font
+		public VAxisLabel(String t, Color c, Font f) {
+			color = c;
+			title = t;
+			font = f;
+		}
+		// Draw the laber
+		//
+		// g - graphics object to draw
+		internal override void draw(Graphics g) {
+			if (title.IndexOf("@") >= 0) {
+				ChartLabel cl = new ChartLabel(title, "", vertical, true);
+				cl.defaultColor = color;
+				cl.defaultFont = font;
+				cl.initialize(g, chart);
+				// Rich text is painted at one third of the box with a nominal 10 by 10 area.
+				cl.paint(g, x+width/3, y+height/3, 10, 10);
+			} else {			
+				if (vertical) {			
+					// Rotates 90 degrees around the box centre, then restores the previous
+					// transform so later drawing is unaffected.
+					System.Drawing.Drawing2D.Matrix at = new System.Drawing.Drawing2D.Matrix(1.0f, 0.0f, 0.0f, 1.0f, 1.0f, 1.0f);
+					at.RotateAt(90, new Point(x+width/2, y+height/2));
+					Matrix saveAT = g.Transform;
+					g.Transform = at;
+					g.DrawString(title, font, (Brush) new SolidBrush(color), x+width/2-g.MeasureString(title, font).Width/2, y+(height/2-g.MeasureString(title, font).Height/2));
+					g.Transform = saveAT;
+				} else {
+					// Non-rotated vertical titles are stacked one character per line, using the
+					// width of "X" to centre them horizontally.
+					int tlen = (int)g.MeasureString("X", font).Width;
+					int xTo = 0;
+					if (tlen < width)
+						xTo = (width-tlen)/2;
+					
+					int tlen1 = (int)g.MeasureString("X", font).Height;
+					// Line step is the "X" height plus 20%; with a height of 15 each character
+					// advances 18 pixels.
+					tlen1 = (int)(tlen1 + tlen1*0.2);
+					int tlen11 = tlen1*title.Length;
+					int yTo = 0;
+					if (tlen11 < height)
+						yTo = (height-tlen11)/2;
+					
+					// Drawing starts one step below the centred top.
+					int yToOrg = yTo + tlen1;
+					
+					for (int i=0; i<title.Length; i++) {
+						g.DrawString(title.Substring(i, 1), font, (Brush) new SolidBrush(color), x+xTo, y+yToOrg);
+						yToOrg = yToOrg+tlen1;
+					}
+				}
+			}
+		}
+	}    
+}
