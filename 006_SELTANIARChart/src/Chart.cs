@@ -1194,27 +1194,6 @@ namespace SELTANIA.RChart
 			Plotters[0].addSerie(s);
 		}
 
-		/// <summary> Saves the current chart to an image file
-		/// 
-		/// </summary>
-		/// <param name="filename">diretory and file name to save
-		/// </param>
-		/// <param name="fformat">JPEG, GIF or PNG
-		/// </param>
-		public bool saveToFile(System.String filename, System.String fformat)
-		{
-			Bitmap tmpImage = new Bitmap(width, height);
-			Graphics tmpGraphic = Graphics.FromImage(tmpImage);
-			paint(tmpGraphic);
-			if (fformat == "JPEG")
-				tmpImage.Save(filename, System.Drawing.Imaging.ImageFormat.Jpeg);
-			if (fformat == "GIF")
-				tmpImage.Save(filename, System.Drawing.Imaging.ImageFormat.Gif);
-			if (fformat == "PNG")
-				tmpImage.Save(filename, System.Drawing.Imaging.ImageFormat.Png);
-			return true;
-		}
-		
 		/// <summary> Paint the added notes
 		/// 
 		/// </summary>
