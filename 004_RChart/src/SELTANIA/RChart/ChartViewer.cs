@@ -415,8 +415,8 @@ namespace SELTANIA.RChart
         }
         private void menuExit_Click(object sender, System.EventArgs e)
         {
-            // Only hides the form; this method does not end the message loop.
-            Hide();
+            // Closing the main form ends the message loop, so MainClass goes on after Run.
+            Close();
         }
 		
 		
