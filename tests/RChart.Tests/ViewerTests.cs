@@ -1,0 +1,140 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using SELTANIA.RChart;
+using Xunit;
+
+/// <summary>
+/// The chart viewer as MainClass starts it, driven through its menus.
+/// </summary>
+public class ViewerTests
+{
+	/// <summary>
+	/// The viewer's chart panel.
+	/// </summary>
+	internal static ChartControl panelOf(ChartViewer v)
+	{
+		foreach (Control c in v.Controls)
+			if (c is ChartControl)
+				return (ChartControl)c;
+		return null;
+	}
+
+	/// <summary>
+	/// Paints the chart at its size and returns the number of hot areas its series registered.
+	/// </summary>
+	internal static int paint(Chart c)
+	{
+		Bitmap bmp = new Bitmap(c.getSize().Width, c.getSize().Height);
+		c.paint(Graphics.FromImage(bmp));
+		int hot = 0;
+		for (int i = 0; i < c.Plotters.Length && c.Plotters[i] != null; i++)
+			for (int j = 0; j < c.Plotters[i].getSeriesCount(); j++)
+				hot += c.Plotters[i].getSerie(j).hotAreas.size();
+		return hot;
+	}
+
+	[Fact]
+	public void startShowsTheDefaultBarChart()
+	{
+		ChartViewer v = new ChartViewer();
+		Assert.Equal("Chart viewer", v.Text);
+		Chart c = panelOf(v).getChart();
+		Assert.Equal("Sales 2002", c.title.text);
+		Assert.IsType<BarPlotter>(c.Plotters[0]);
+		Assert.Equal(2, c.Plotters[0].getSeriesCount());
+		Assert.Equal(10, paint(c));
+		// CHART_WIDTH 700 makes the chart scroll
+		Assert.True(c.withScroll);
+		Assert.Contains(panelOf(v).Controls.Cast<Control>(), x => x is HScrollBar);
+	}
+
+	[Fact]
+	public void apiExamplesShowTheirCharts()
+	{
+		ChartViewer v = new ChartViewer();
+		Menu.MenuItemCollection items = v.Menu.MenuItems[1].MenuItems;
+		Assert.Equal(16, items.Count);
+		for (int i = 0; i < items.Count; i++)
+		{
+			Chart before = panelOf(v).getChart();
+			items[i].PerformClick();
+			Chart c = panelOf(v).getChart();
+			Assert.True(i == 0 || c != before, items[i].Text);
+			Assert.True(c.Plotters[0].getSeriesCount() > 0, items[i].Text);
+			Assert.True(paint(c) > 0, items[i].Text);
+		}
+	}
+
+	[Fact]
+	public void saveToFileWritesAPngOfTheChartSize()
+	{
+		Chart c = panelOf(new ChartViewer()).getChart();
+		string file = Path.Combine(Path.GetTempPath(), "rchart-test.png");
+		File.Delete(file);
+		Assert.True(c.saveToFile(file, "PNG"));
+		using (Image img = Image.FromFile(file))
+		{
+			Assert.Equal(System.Drawing.Imaging.ImageFormat.Png.Guid, img.RawFormat.Guid);
+			Assert.Equal(c.getSize(), img.Size);
+		}
+	}
+
+	[Fact]
+	public void quitEndsTheViewerAndMainGoesOn()
+	{
+		MethodInfo main = typeof(ChartViewer).Assembly.GetType("MainClass").GetMethod("Main");
+		Exception error = null;
+		Thread t = new Thread(() =>
+		{
+			// File > Quit, as soon as the viewer is up
+			Application.Idle += (s, e) =>
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+					if (f is ChartViewer && f.Visible)
+						f.Menu.MenuItems[0].MenuItems[2].PerformClick();
+			};
+			try { main.Invoke(null, new object[] { new string[0] }); }
+			catch (Exception e) { error = e; }
+		});
+		t.SetApartmentState(ApartmentState.STA);
+		t.Start();
+		Assert.True(t.Join(60000), "Application.Run did not return");
+		Assert.Null(error);
+	}
+
+	[Fact]
+	public void mainClassPieHasFiveEqualSlices()
+	{
+		ChartLoader loader = new ChartLoader();
+		loader.setParameter("SERIE_1", "Pie");
+		loader.setParameter("SERIE_TYPE_1", "PIE");
+		for (int i = 1; i <= 5; i++)
+			loader.setParameter("PIE_STYLE_" + i, "BD3908");
+		loader.setParameter("PIE_LABEL_FORMAT", "#VALUE# (#PERCENTAGE#)");
+		loader.setParameter("SERIE_DATA_1", "17|17|17|17|17");
+		loader.setParameter("PIECHART_3D", "true");
+		Chart c = loader.buildChart();
+		c.setSize(400, 400);
+		Assert.Equal(5, paint(c));
+		DataSerie s = c.Plotters[0].getSerie(0);
+		double first = area((Polygon)s.hotAreas.elementAt(0));
+		for (int i = 1; i < 5; i++)
+			Assert.InRange(area((Polygon)s.hotAreas.elementAt(i)), first * 0.9, first * 1.1);
+	}
+
+	static double area(Polygon p)
+	{
+		double a = 0;
+		for (int i = 0; i < p.size(); i++)
+		{
+			int j = (i + 1) % p.size();
+			a += (double)p.getX(i) * p.getY(j) - (double)p.getX(j) * p.getY(i);
+		}
+		return Math.Abs(a / 2);
+	}
+}
