@@ -286,6 +286,10 @@ namespace SELTANIA.RChart
         public void loadNewChart(object sender,string chartfile)
         {
             Chart ch = null;
+            // The old chart's updater is stopped before the swap, so a realtime chart doesn't keep
+            // rebuilding after another chart replaces it; panel.buildChart replaces the panel's
+            // chart, so this must run before any chart is built.
+            panel.getChart().stopUpdater();
             if (sender == menuExample0)
             {
             createDefaultChart();
@@ -370,9 +374,6 @@ namespace SELTANIA.RChart
             }
             if (sender == menuExample2_7) ch.addChartListener(new AdapterRealtime(ch));
 
-            // The old chart's updater is stopped before the swap, so a realtime chart doesn't keep
-            // rebuilding after another chart replaces it.
-            panel.getChart().stopUpdater();
             if (ch != null)
             {
                 panel.setChart(ch);
@@ -380,7 +381,7 @@ namespace SELTANIA.RChart
             }
             // The updater starts only after setChart, so its updates go to the chart now on
             // screen.
-            if (sender == menuExample2_7) ch.startUpdater();
+            if (sender == menuExample2_7 || sender == menuExample2_15) ch.startUpdater();
             }
         }
         private void menuSave_Click(object sender, System.EventArgs e)
