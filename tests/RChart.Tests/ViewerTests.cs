@@ -29,8 +29,7 @@ public class ViewerTests
 	/// </summary>
 	internal static int paint(Chart c)
 	{
-		Bitmap bmp = new Bitmap(c.getSize().Width, c.getSize().Height);
-		c.paint(Graphics.FromImage(bmp));
+		render(c);
 		int hot = 0;
 		for (int i = 0; i < c.Plotters.Length && c.Plotters[i] != null; i++)
 			for (int j = 0; j < c.Plotters[i].getSeriesCount(); j++)
@@ -66,8 +65,28 @@ public class ViewerTests
 			Chart c = panelOf(v).getChart();
 			Assert.True(i == 0 || c != before, items[i].Text);
 			Assert.True(c.Plotters[0].getSeriesCount() > 0, items[i].Text);
-			Assert.True(paint(c) > 0, items[i].Text);
+			// the series draw something: the chart differs from the same chart without them
+			Bitmap full = render(c);
+			for (int j = 0; j < c.Plotters.Length && c.Plotters[j] != null; j++)
+				c.Plotters[j].Series.removeAllElements();
+			Assert.False(same(full, render(c)), items[i].Text);
 		}
+	}
+
+	static Bitmap render(Chart c)
+	{
+		Bitmap bmp = new Bitmap(c.getSize().Width, c.getSize().Height);
+		c.paint(Graphics.FromImage(bmp));
+		return bmp;
+	}
+
+	static bool same(Bitmap a, Bitmap b)
+	{
+		for (int x = 0; x < a.Width; x++)
+			for (int y = 0; y < a.Height; y++)
+				if (a.GetPixel(x, y) != b.GetPixel(x, y))
+					return false;
+		return true;
 	}
 
 	[Fact]

@@ -416,7 +416,9 @@ namespace SELTANIA.RChart
         }
         private void menuExit_Click(object sender, System.EventArgs e)
         {
-            // Closing the main form ends the message loop, so MainClass goes on after Run.
+            // Closing the main form ends the message loop, so MainClass goes on after Run; a
+            // running updater thread would keep the process alive, so it is stopped first.
+            panel.getChart().stopUpdater();
             Close();
         }
 		
