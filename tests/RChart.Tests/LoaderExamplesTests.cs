@@ -15,17 +15,6 @@ using Xunit;
 public class LoaderExamplesTests
 {
 	/// <summary>
-	/// The viewer's chart panel.
-	/// </summary>
-	static ChartControl panelOf(ChartViewer v)
-	{
-		foreach (Control c in v.Controls)
-			if (c is ChartControl)
-				return (ChartControl)c;
-		return null;
-	}
-
-	/// <summary>
 	/// Paints the chart at its size and returns how many series its plotters hold.
 	/// </summary>
 	static int paintAndCountSeries(Chart c)
@@ -65,7 +54,7 @@ public class LoaderExamplesTests
 	public void clickOnTheFirstSliceShowsSubpie1()
 	{
 		ChartViewer v = new ChartViewer();
-		ChartControl panel = panelOf(v);
+		ChartControl panel = ViewerTests.panelOf(v);
 		v.Menu.MenuItems[2].MenuItems[9].PerformClick();
 		Chart pie = panel.getChart();
 		Assert.Equal("Sales 2004 (click a slice)", pie.title.text);
@@ -99,7 +88,7 @@ public class LoaderExamplesTests
 	public void realtimeUpdateRebuildsWithNewData()
 	{
 		ChartViewer v = new ChartViewer();
-		ChartControl panel = panelOf(v);
+		ChartControl panel = ViewerTests.panelOf(v);
 		v.Menu.MenuItems[2].MenuItems[7].PerformClick();
 		Chart c = panel.getChart();
 		try

@@ -89,6 +89,53 @@ public class ViewerTests
 		return true;
 	}
 
+	/// <summary>
+	/// Calls a protected handler of a control, as the window system does.
+	/// </summary>
+	static void raise(Control c, string handler, EventArgs e)
+	{
+		MethodInfo m = null;
+		for (Type t = c.GetType(); m == null; t = t.BaseType)
+			m = t.GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+		m.Invoke(c, new object[] { e });
+	}
+
+	[Fact]
+	public void panelShowsTheHandZoomsAndScrolls()
+	{
+		ChartControl panel = panelOf(new ChartViewer());
+		Chart c = panel.getChart();
+		PaintEventArgs paint = new PaintEventArgs(Graphics.FromImage(new Bitmap(600, 500)), new Rectangle(0, 0, 600, 500));
+		raise(panel, "OnPaint", paint);
+
+		// the hand over a bar, the default pointer away from it
+		Polygon bar = (Polygon)c.Plotters[0].getSerie(0).hotAreas.elementAt(1);
+		raise(panel, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, (bar.getX(0) + bar.getX(2)) / 2, (bar.getY(0) + bar.getY(2)) / 2, 0));
+		Assert.Equal(Cursors.Hand, panel.Cursor);
+		raise(panel, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 1, 1, 0));
+		Assert.Equal(Cursors.Default, panel.Cursor);
+
+		// zoom steps by zoomIncrement and stops at maxZoom and minZoom
+		Control zoomPanel = panel.Controls.Cast<Control>().First(x => x.Controls.Count == 3);
+		for (int i = 0; i < 6; i++)
+			raise(zoomPanel.Controls[0], "OnClick", EventArgs.Empty);
+		Assert.Equal(panel.maxZoom, panel.currentZoom);
+		raise(panel, "OnPaint", paint);
+		Assert.Equal(700 * panel.maxZoom / 100, c.virtualWidth);
+		raise(zoomPanel.Controls[1], "OnClick", EventArgs.Empty);
+		Assert.Equal(panel.maxZoom - panel.zoomIncrement, panel.currentZoom);
+		for (int i = 0; i < 10; i++)
+			raise(zoomPanel.Controls[1], "OnClick", EventArgs.Empty);
+		Assert.Equal(panel.minZoom, panel.currentZoom);
+
+		// scrolling past the end stops at the last visible window
+		panel.currentZoom = 100;
+		raise(panel, "OnPaint", paint);
+		HScrollBar scroll = panel.Controls.OfType<HScrollBar>().First();
+		raise(scroll, "OnScroll", new ScrollEventArgs(ScrollEventType.ThumbPosition, 5000));
+		Assert.Equal(c.virtualWidth - c.getSize().Width, c.offsetX);
+	}
+
 	[Fact]
 	public void saveToFileWritesAPngOfTheChartSize()
 	{
