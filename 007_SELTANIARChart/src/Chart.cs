@@ -1216,6 +1216,7 @@ namespace SELTANIA.RChart
 		{
 			Plotters[0].addSerie(s);
 		}
+
 		/// <summary> Saves the current chart to an image file
 		/// 
 		/// </summary>
@@ -1236,7 +1237,6 @@ namespace SELTANIA.RChart
 				tmpImage.Save(filename, System.Drawing.Imaging.ImageFormat.Png);
 			return true;
 		}
-		
 
 		private void  paintNotes(Graphics g)
 		{

@@ -65,32 +65,23 @@ namespace SELTANIA.RChart
 				while (end + 1 < size && serie.getElementY(end + 1) != null)
 					end++;
 				Point[] line = getLinePoints(serie, xs, ys, start, end - start + 1);
-				if (serie.fillStyle != null && line.Length > 1)
+				int n = line.Length;
+				// the line's points, then the base under its last and first point, for the area
+				int[] lx = new int[n + 2];
+				int[] ly = new int[n + 2];
+				for (int i = 0; i < n; i++)
 				{
-					int[] fx = new int[line.Length + 2];
-					int[] fy = new int[line.Length + 2];
-					for (int i = 0; i < line.Length; i++)
-					{
-						fx[i] = line[i].X;
-						fy[i] = line[i].Y;
-					}
-					fx[line.Length] = line[line.Length - 1].X;
-					fy[line.Length] = baseY;
-					fx[line.Length + 1] = line[0].X;
-					fy[line.Length + 1] = baseY;
-					serie.fillStyle.drawPolygon(g, fx, fy, fx.Length);
+					lx[i] = line[i].X;
+					ly[i] = line[i].Y;
 				}
-				if (serie.style != null && line.Length > 1 && !(serie is MaxMinDataSerie && MaxMinType != MM_NORMAL))
-				{
-					int[] lx = new int[line.Length];
-					int[] ly = new int[line.Length];
-					for (int i = 0; i < line.Length; i++)
-					{
-						lx[i] = line[i].X;
-						ly[i] = line[i].Y;
-					}
-					serie.style.drawOpenPolygon(g, lx, ly, lx.Length);
-				}
+				lx[n] = line[n - 1].X;
+				ly[n] = baseY;
+				lx[n + 1] = line[0].X;
+				ly[n + 1] = baseY;
+				if (serie.fillStyle != null && n > 1)
+					serie.fillStyle.drawPolygon(g, lx, ly, n + 2);
+				if (serie.style != null && n > 1 && !(serie is MaxMinDataSerie && MaxMinType != MM_NORMAL))
+					serie.style.drawOpenPolygon(g, lx, ly, n);
 				start = end + 1;
 			}
 
@@ -179,8 +170,6 @@ namespace SELTANIA.RChart
 					g.FillEllipse(new SolidBrush(s.pointColor), sx - r, sy - r, 2 * r, 2 * r);
 				else
 					g.DrawEllipse(new Pen(s.pointColor), sx - r, sy - r, 2 * r, 2 * r);
-				if (s.icon != null)
-					plotPoint(g, s, sx, sy);
 				return rectangle(sx - r, sy - r, sx + r, sy + r);
 			}
 

@@ -19,8 +19,7 @@ public class LoaderExamplesTests
 	/// </summary>
 	static int paintAndCountSeries(Chart c)
 	{
-		Bitmap bmp = new Bitmap(c.getSize().Width, c.getSize().Height);
-		c.paint(Graphics.FromImage(bmp));
+		ViewerTests.render(c);
 		int n = 0;
 		for (int i = 0; i < c.Plotters.Length && c.Plotters[i] != null; i++)
 			n += c.Plotters[i].getSeriesCount();

@@ -73,7 +73,7 @@ public class ViewerTests
 		}
 	}
 
-	static Bitmap render(Chart c)
+	internal static Bitmap render(Chart c)
 	{
 		Bitmap bmp = new Bitmap(c.getSize().Width, c.getSize().Height);
 		c.paint(Graphics.FromImage(bmp));
