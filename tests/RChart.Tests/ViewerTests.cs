@@ -8,6 +8,9 @@ using System.Windows.Forms;
 using SELTANIA.RChart;
 using Xunit;
 
+// Mono's WinForms and GDI+ are not safe for forms made on several threads at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>
 /// The chart viewer as MainClass starts it, driven through its menus.
 /// </summary>
@@ -171,6 +174,52 @@ public class ViewerTests
 		t.Start();
 		Assert.True(t.Join(60000), "Application.Run did not return");
 		Assert.Null(error);
+	}
+
+	/// <summary>
+	/// File > Load Chart after the realtime example: the open dialog is answered with a file, the
+	/// panel shows its chart and the realtime updater no longer writes into the loader.
+	/// </summary>
+	[Fact]
+	public void loadChartShowsTheFileAndStopsTheRealtimeUpdater()
+	{
+		ChartViewer v = new ChartViewer();
+		ChartControl panel = panelOf(v);
+		v.Menu.MenuItems[2].MenuItems[7].PerformClick();
+		Chart realtime = panel.getChart();
+		string file = Path.GetFullPath(Path.Combine("examples2", "barChart.txt"));
+		// A timer of the dialog's message loop answers it once Mono's dialog has listed the folder
+		// and made its thumbnails: closing it while they are made deadlocks.
+		System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
+		answer.Interval = 2000;
+		answer.Tick += (s, e) =>
+		{
+			foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+				if (f != v && f.Visible)
+				{
+					answer.Stop();
+					all(f).OfType<ComboBox>().First(x => x.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+					all(f).OfType<Button>().First(x => x.Text == "Open").PerformClick();
+				}
+		};
+		answer.Start();
+		try
+		{
+			v.Menu.MenuItems[0].MenuItems[0].PerformClick();
+			Assert.Equal("Sales by quarter", panel.getChart().title.text);
+			Thread.Sleep(3000);
+			Assert.Equal("35|42|28|50", panel.getChartLoader().getParameter("SERIE_DATA_1", ""));
+		}
+		finally
+		{
+			answer.Dispose();
+			realtime.stopUpdater();
+		}
+	}
+
+	static System.Collections.Generic.IEnumerable<Control> all(Control c)
+	{
+		return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(all(x)));
 	}
 
 	[Fact]

@@ -410,6 +410,7 @@ namespace SELTANIA.RChart
                 // loadChartFromFile, so a file that omits a setting keeps the value from the chart
                 // shown before.
                 loader.loadFromFile(@file, true);
+                panel.getChart().stopUpdater();
                 Chart c = panel.buildChart();
                 this.Refresh();
             }
