@@ -217,6 +217,9 @@ public class ViewerTests
 		}
 	}
 
+	/// <summary>
+	/// The controls within a control, at every depth.
+	/// </summary>
 	static System.Collections.Generic.IEnumerable<Control> all(Control c)
 	{
 		return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(all(x)));
