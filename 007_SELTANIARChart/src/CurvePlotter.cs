@@ -92,13 +92,12 @@ namespace SELTANIA.RChart
 			}
 			double[] mx = splineMoments(vx);
 			double[] my = splineMoments(vy);
-			int steps = Math.Max(segments, 1);
-			Point[] r = new Point[(n - 1) * steps + 1];
+			Point[] r = new Point[(n - 1) * segments + 1];
 			for (int i = 0; i < n - 1; i++)
-				for (int k = 0; k < steps; k++)
+				for (int k = 0; k < segments; k++)
 				{
-					double t = (double)k / steps;
-					r[i * steps + k] = new Point(spline(vx, mx, i, t), spline(vy, my, i, t));
+					double t = (double)k / segments;
+					r[i * segments + k] = new Point(spline(vx, mx, i, t), spline(vy, my, i, t));
 				}
 			r[r.Length - 1] = p[n - 1];
 			return r;
@@ -121,19 +120,18 @@ namespace SELTANIA.RChart
 			c[0] = c[1] = p[0];
 			Array.Copy(p, 0, c, 2, n);
 			c[n + 2] = c[n + 3] = p[n - 1];
-			int steps = Math.Max(segments, 1);
-			Point[] r = new Point[(n + 1) * steps + 1];
+			Point[] r = new Point[(n + 1) * segments + 1];
 			for (int i = 0; i < n + 1; i++)
-				for (int k = 0; k <= steps; k++)
+				for (int k = 0; k <= segments; k++)
 				{
-					if (k == steps && i < n)
+					if (k == segments && i < n)
 						continue;
-					double t = (double)k / steps;
+					double t = (double)k / segments;
 					double b0 = (1 - t) * (1 - t) * (1 - t) / 6;
 					double b1 = (3 * t * t * t - 6 * t * t + 4) / 6;
 					double b2 = (-3 * t * t * t + 3 * t * t + 3 * t + 1) / 6;
 					double b3 = t * t * t / 6;
-					r[i * steps + k] = new Point(
+					r[i * segments + k] = new Point(
 						(int)Math.Round(b0 * c[i].X + b1 * c[i + 1].X + b2 * c[i + 2].X + b3 * c[i + 3].X),
 						(int)Math.Round(b0 * c[i].Y + b1 * c[i + 1].Y + b2 * c[i + 2].Y + b3 * c[i + 3].Y));
 				}

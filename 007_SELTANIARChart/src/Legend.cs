@@ -29,10 +29,6 @@ namespace SELTANIA.RChart
 		private const int margin = 5;
 		private const int sampleWidth = 20;
 
-		public Legend()
-		{
-		}
-
 		public void addItem(string name, LineStyle s)
 		{
 			addSample(name, s);

@@ -406,11 +406,11 @@ namespace SELTANIA.RChart
                 string @file = dialog.FileName;
 
                 ChartLoader loader = panel.getChartLoader();
+                panel.getChart().stopUpdater();
                 // The loader's earlier parameters are not cleared here, unlike in
                 // loadChartFromFile, so a file that omits a setting keeps the value from the chart
                 // shown before.
                 loader.loadFromFile(@file, true);
-                panel.getChart().stopUpdater();
                 Chart c = panel.buildChart();
                 this.Refresh();
             }
