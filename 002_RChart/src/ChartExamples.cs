@@ -497,7 +497,7 @@ public class ChartExamples
         LineDataSerie graph1 = new LineDataSerie(doubleArrayToRValue(d1), new LineStyle(1, Color.Black, LineStyle.LINE_NORMAL));
         graph1.drawPoint = true;
         graph1.valueFont = new Font(FontFamily.GenericSansSerif, 10, FontStyle.Regular);
-        graph1.fillStyle = new FillStyle(Color.FromArgb(1677721600 | Color.Blue.ToArgb()));
+        graph1.fillStyle = new FillStyle(Color.FromArgb(1677721600 + (Color.Blue.R << 16) + (Color.Blue.G << 8) + Color.Blue.B));
         LineDataSerie graph2 = new LineDataSerie(doubleArrayToRValue(d2), new LineStyle(1, Color.Black, LineStyle.LINE_NORMAL));
         graph2.drawPoint = true;
         graph2.valueFont = new Font(FontFamily.GenericSansSerif, 10, FontStyle.Regular);

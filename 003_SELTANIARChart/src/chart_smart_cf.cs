@@ -71,13 +71,13 @@ namespace SELTANIA.RChart{
     private ChartControl panel;
 
     private string appDir="";
-    private string examplesDir="";
+    internal string examplesDir="";
 
     public ChartViewer(){
 
       // Examples and images are located relative to the running assembly, not the working
       // directory.
-      appDir=Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase)+Path.DirectorySeparatorChar;
+      appDir=Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)+Path.DirectorySeparatorChar;
       examplesDir=appDir+"examples2"+Path.DirectorySeparatorChar;
 
       // SELECT DIRECTORY TO LOAD IMAGES FROM. USE THIS FUNCTION FOR CE DEVICES (Loads img://myimage.jpg)
@@ -281,6 +281,11 @@ namespace SELTANIA.RChart{
   public void loadNewChart(Object sender, string chartfile){
     Chart newchart=null;
 
+    // Stops the updater of the chart now on screen before it is replaced. Without this, a
+    // realtime chart that was shown earlier would keep regenerating data after another example
+    // is chosen. panel.buildChart replaces the panel's chart, so this runs before any build.
+    panel.getChart().stopUpdater();
+
     // The default chart is built directly into the panel and returns nothing, so it skips the
     // listener and updater steps below.
     if (sender==menuExample0) {
@@ -353,10 +358,6 @@ namespace SELTANIA.RChart{
         panel.changePointer=true;
       }
       if (sender==menuExample2_7) newchart.addChartListener(new AdapterRealtime(newchart));
-      // Stops the updater of the chart now on screen before it is replaced. Without this, a
-      // realtime chart that was shown earlier would keep regenerating data after another example
-      // is chosen.
-      panel.getChart().stopUpdater();
       if (newchart!=null){
         panel.setChart(newchart);
         Refresh();
@@ -385,6 +386,7 @@ namespace SELTANIA.RChart{
           string inFile=openFileDialog.FileName;
 
           ChartLoader loader=panel.getChartLoader();
+          panel.getChart().stopUpdater();
           loader.loadFromFile(inFile,true);
 
           Chart newchart=panel.buildChart();
@@ -397,7 +399,8 @@ namespace SELTANIA.RChart{
 
     private void menuExit_Click(Object sender, EventArgs e) {
 
-        Hide();
+        panel.getChart().stopUpdater();
+        Close();
     }
 
     /// <summary>
@@ -550,13 +553,13 @@ namespace SELTANIA.RChart{
           // When the user clicks a slice, the matching sub chart is loaded
           if (type==Chart.EVENT_POINT_CLICKED){
               // Only the first three slices have sub-charts, and clicks on any other slice do
-              // nothing. These paths are relative to the working directory, not to examplesDir.
+              // nothing. The sub-charts are in examplesDir.
               if (c.selectedSeriePoint==0)
-                chartViewer.loadNewChart(null,"examples2/subpie1.txt");
+                chartViewer.loadNewChart(null,chartViewer.examplesDir+"subpie1.txt");
               else if (c.selectedSeriePoint==1)
-                chartViewer.loadNewChart(null,"examples2/subpie2.txt");
+                chartViewer.loadNewChart(null,chartViewer.examplesDir+"subpie2.txt");
               else if (c.selectedSeriePoint==2)
-                chartViewer.loadNewChart(null,"examples2/subpie3.txt");
+                chartViewer.loadNewChart(null,chartViewer.examplesDir+"subpie3.txt");
           }
       }
     }
@@ -590,9 +593,9 @@ namespace SELTANIA.RChart{
         /// </summary>
         public static void createRealtimedata(ChartLoader loader){
           try{
-           // Sets the first date on the axis to the current time. The "hh" format is a 12-hour
-           // clock with no AM/PM marker, so morning and afternoon times give the same text.
-           loader.setParameter("XAXIS_INITIAL_DATE",DateTime.Now.ToString("dd-MM-yyyy hh:mm:ss"));
+           // Sets the first date on the axis to the current time, on the 24-hour clock that the
+           // loader reads.
+           loader.setParameter("XAXIS_INITIAL_DATE",DateTime.Now.ToString("dd-MM-yyyy HH:mm:ss"));
            DateTime d=DateTime.Now;
            string serie1="";  string serie2="";
 

@@ -321,12 +321,14 @@ namespace SELTANIA.RChart
       if (loader.getParameter("CHART_MIN_ZOOM","").Length > 0)
         minZoom = loader.getIntParam("CHART_MIN_ZOOM",50,ref err);
       if (loader.getParameter("CHART_ZOOM_INC","").Length > 0)
-        zoomIncrement = loader.getIntParam("CHART_ZOOM_INC",250,ref err);
+        zoomIncrement = loader.getIntParam("CHART_ZOOM_INC",25,ref err);
       chart.addChartListener(this);
       // Size is applied before activateScroll so the offsets it sets use the laid-out chart size.
       updateSize();
       if (loader.interactive == true)
         activateScroll();
+      // Scrolling changes the area the chart gets, so the next paint lays it out again.
+      resetChart();
       return chart;
     }
 

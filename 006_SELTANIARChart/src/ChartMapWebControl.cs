@@ -96,8 +96,9 @@ namespace SELTANIA.RChart
 
 			// The bitmap only gives the chart a surface to paint on; nothing from it reaches the
 			// writer, but painting fills the hot areas used by the image map.
-			Bitmap b = new Bitmap((int)Width.Value, (int)Height.Value);
-			loader.gChart.paint (Graphics.FromImage(b));
+			using (Bitmap b = new Bitmap((int)Width.Value, (int)Height.Value))
+			using (Graphics g = Graphics.FromImage(b))
+				loader.gChart.paint (g);
 
 			writer.Write(loader.getHTMLImageMap(m_chartMap));
 		}

@@ -16,7 +16,7 @@ namespace SELTANIA.RChart
     private string m_createdFile = "";
     private string m_localImageDirectory = "";
     private string m_imageHTMLPrefix = "";
-    private System.Random rnd = new System.Random();
+    private static System.Random rnd = new System.Random();
     private int m_imageRetainTime = 30; // minutos
 
     /// <summary>
@@ -200,8 +200,10 @@ namespace SELTANIA.RChart
       //Create a new image if none is present
       if (m_createdFile.CompareTo("") == 0)
       {
-        // New names come from 100000 random values; two controls may get the same name.
-        m_imageFile = "seltania" + rnd.Next(100000)+".gif";
+        // New names come from 100000 values of one generator that all controls share; two
+        // controls may still get the same name.
+        lock (rnd)
+          m_imageFile = "seltania" + rnd.Next(100000)+".gif";
       }
       // The name stays the same between renders while the file exists, so the same image is
       // overwritten and not recreated.

@@ -52,12 +52,13 @@ namespace SELTANIA.RChart
 
 		public String executeQuery(String query)
 		{
+			OdbcDataReader r1=null;
 			try
 			{
 				OdbcCommand c1=new OdbcCommand(query,this.Conn);
 				// CloseConnection makes r1.Close() also close Conn, so open() must be called again
 				// before another query.
-				OdbcDataReader r1=c1.ExecuteReader(CommandBehavior.CloseConnection);
+				r1=c1.ExecuteReader(CommandBehavior.CloseConnection);
 				// Only column 0 is read. Rows are joined with "|", and a NULL becomes an empty
 				// entry, so three rows "a", NULL, "c" give "a||c".
 				String results="";
@@ -81,6 +82,7 @@ namespace SELTANIA.RChart
 			catch(Exception ex)
 			{
 				System.Console.WriteLine("Error executing query: "+ex.Message);
+				if(r1!=null)r1.Close();
 				// An empty string is returned both on failure and when there are no rows, so
 				// callers cannot tell the two apart.
 				return "";

@@ -80,18 +80,27 @@ public class LoaderExamplesTests
 	}
 
 	/// <summary>
-	/// Realtime: within a few REALTIME_MSECS the updater writes new SERIE_DATA_1 values into the
-	/// loader and rebuilds the chart on screen from them.
+	/// Realtime, shown in the afternoon: the time axis starts now, and within a few REALTIME_MSECS
+	/// the updater writes new SERIE_DATA_1 values into the loader and rebuilds the chart on screen
+	/// from them.
 	/// </summary>
 	[Fact]
 	public void realtimeUpdateRebuildsWithNewData()
 	{
+		// a time zone in which the clock reads 15 o'clock
+		int hours = (15 - DateTime.UtcNow.Hour + 24) % 24;
+		if (hours > 14)
+			hours -= 24;
+		string tz = Environment.GetEnvironmentVariable("TZ");
+		Environment.SetEnvironmentVariable("TZ", hours == 0 ? "Etc/GMT" : "Etc/GMT" + (hours > 0 ? "-" : "+") + Math.Abs(hours));
+		TimeZoneInfo.ClearCachedData();
 		ChartViewer v = new ChartViewer();
 		ChartControl panel = ViewerTests.panelOf(v);
 		v.Menu.MenuItems[2].MenuItems[7].PerformClick();
 		Chart c = panel.getChart();
 		try
 		{
+			Assert.InRange((DateTime.Now - c.XAxis.initialDate).TotalMinutes, -1, 1);
 			ChartLoader loader = panel.getChartLoader();
 			string first = loader.getParameter("SERIE_DATA_1", "");
 			DateTime end = DateTime.Now.AddSeconds(20);
@@ -118,6 +127,8 @@ public class LoaderExamplesTests
 		finally
 		{
 			c.stopUpdater();
+			Environment.SetEnvironmentVariable("TZ", tz);
+			TimeZoneInfo.ClearCachedData();
 		}
 	}
 }

@@ -61,6 +61,13 @@ public class ViewerTests
 		ChartViewer v = new ChartViewer();
 		Menu.MenuItemCollection items = v.Menu.MenuItems[1].MenuItems;
 		Assert.Equal(16, items.Count);
+		// item 0 after the realtime chart: its updater no longer writes into the loader
+		v.Menu.MenuItems[2].MenuItems[7].PerformClick();
+		Chart realtime = panelOf(v).getChart();
+		items[0].PerformClick();
+		Thread.Sleep(3000);
+		realtime.stopUpdater();
+		Assert.Equal("12|43|50|45|30", panelOf(v).getChartLoader().getParameter("SERIE_DATA_1", ""));
 		for (int i = 0; i < items.Count; i++)
 		{
 			Chart before = panelOf(v).getChart();
@@ -110,6 +117,10 @@ public class ViewerTests
 		Chart c = panel.getChart();
 		PaintEventArgs paint = new PaintEventArgs(Graphics.FromImage(new Bitmap(600, 500)), new Rectangle(0, 0, 600, 500));
 		raise(panel, "OnPaint", paint);
+		// the first paint leaves room for the scroll bar and the zoom buttons
+		Control zoomPanel = panel.Controls.Cast<Control>().First(x => x.Controls.Count == 3);
+		HScrollBar scroll = panel.Controls.OfType<HScrollBar>().First();
+		Assert.Equal(panel.Height + 1 - scroll.Height - zoomPanel.Height, c.getSize().Height);
 
 		// the hand over a bar, the default pointer away from it
 		Polygon bar = (Polygon)c.Plotters[0].getSerie(0).hotAreas.elementAt(1);
@@ -119,7 +130,6 @@ public class ViewerTests
 		Assert.Equal(Cursors.Default, panel.Cursor);
 
 		// zoom steps by zoomIncrement and stops at maxZoom and minZoom
-		Control zoomPanel = panel.Controls.Cast<Control>().First(x => x.Controls.Count == 3);
 		for (int i = 0; i < 6; i++)
 			raise(zoomPanel.Controls[0], "OnClick", EventArgs.Empty);
 		Assert.Equal(panel.maxZoom, panel.currentZoom);
@@ -134,7 +144,6 @@ public class ViewerTests
 		// scrolling past the end stops at the last visible window
 		panel.currentZoom = 100;
 		raise(panel, "OnPaint", paint);
-		HScrollBar scroll = panel.Controls.OfType<HScrollBar>().First();
 		raise(scroll, "OnScroll", new ScrollEventArgs(ScrollEventType.ThumbPosition, 5000));
 		Assert.Equal(c.virtualWidth - c.getSize().Width, c.offsetX);
 	}

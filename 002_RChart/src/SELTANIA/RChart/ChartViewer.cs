@@ -64,7 +64,7 @@ namespace SELTANIA.RChart
 
 
 		private string appDir="";
-		private string examplesDir="";
+		internal string examplesDir="";
 		
 
 
@@ -77,7 +77,7 @@ namespace SELTANIA.RChart
 		/// </summary>
 		public ChartViewer()
 		{
-			appDir=Path.GetDirectoryName( Assembly.GetExecutingAssembly().GetName().CodeBase) + 
+			appDir=Path.GetDirectoryName( Assembly.GetExecutingAssembly().Location) + 
 				Path.DirectorySeparatorChar;
 			examplesDir=appDir + "examples2"+Path.DirectorySeparatorChar;
 
@@ -320,8 +320,10 @@ namespace SELTANIA.RChart
 		{
 		    Chart c=null;
 
-		    // Example 0 rebuilds the default chart directly on the panel and returns early, so the
-		    // updater of the current chart is not stopped on this path.
+		    // stop updater of last chart, before panel.buildChart replaces it //
+		    panel.getChart().stopUpdater();
+
+		    // Example 0 rebuilds the default chart directly on the panel and returns early.
 		    if (sender == menuExample0) { createDefaultChart();Refresh();return;}
 			if (sender == menuExample1) c=ChartExamples.Example1();
 			if (sender == menuExample2) c=ChartExamples.Example2();
@@ -373,8 +375,7 @@ namespace SELTANIA.RChart
 			if (sender == menuExample2_19) c=loadChartFromFile(examplesDir+"linechart3D.txt");
 
 			
-			 // Drill-down pies arrive here with a null sender and a relative path, which is
-			 // resolved against the working directory, not examplesDir.
+			 // Drill-down pies arrive here with a null sender and a path in examplesDir.
 			 if (chartfile !=null)
 				c=loadChartFromFile(chartfile);
 
@@ -399,9 +400,6 @@ namespace SELTANIA.RChart
 			if (sender == menuExample2_7)
 				c.addChartListener(new AdapterRealtime(c));
 
-			// stop updater of last chart //
-			panel.getChart().stopUpdater();
-
 			// The panel keeps its current chart when nothing was built.
 			if (c != null)
 			{
@@ -423,9 +421,9 @@ namespace SELTANIA.RChart
 		}
 
 		/// <summary>
-		/// Loads any file the user picks into the panel's loader without clearing earlier
-		/// parameters, so values from the previous chart that the file does not set are carried
-		/// over.
+		/// Loads any file the user picks into the panel's loader; Clear=true drops the earlier
+		/// parameters, so values from the previous chart that the file does not set are not
+		/// carried over.
 		/// </summary>
 		private void menuLoad_Click(Object sender,EventArgs e)
 		{
@@ -438,6 +436,7 @@ namespace SELTANIA.RChart
 				string fileName=dlg.FileName;
 				
 				ChartLoader l=panel.getChartLoader();
+				panel.getChart().stopUpdater();
 				l.loadFromFile(fileName,true);
 				
 
@@ -448,7 +447,8 @@ namespace SELTANIA.RChart
 
 		private void menuExit_Click(Object sender,EventArgs e)
 		{
-			Hide();
+			panel.getChart().stopUpdater();
+			Close();
 		}
 
 		/// <summary>
@@ -584,13 +584,13 @@ namespace SELTANIA.RChart
 			{
 				
 				if (c.selectedSeriePoint == 0)
-					chartViewer.loadNewChart(null,"examples2/subpie1.txt");
+					chartViewer.loadNewChart(null,chartViewer.examplesDir+"subpie1.txt");
 				else
 				if (c.selectedSeriePoint == 1)
-					chartViewer.loadNewChart(null,"examples2/subpie2.txt");
+					chartViewer.loadNewChart(null,chartViewer.examplesDir+"subpie2.txt");
 				else
 				if (c.selectedSeriePoint == 2)
-					chartViewer.loadNewChart(null,"examples2/subpie3.txt");
+					chartViewer.loadNewChart(null,chartViewer.examplesDir+"subpie3.txt");
 			
 			}
 		
@@ -630,7 +630,7 @@ namespace SELTANIA.RChart
 			///display the time
 			try
 			{
-				loader.setParameter("XAXIS_INITIAL_DATE",System.DateTime.Now.ToString("dd-MM-yyyy hh:mm:ss"));
+				loader.setParameter("XAXIS_INITIAL_DATE",System.DateTime.Now.ToString("dd-MM-yyyy HH:mm:ss"));
 
 				System.DateTime d=System.DateTime.Now;
 

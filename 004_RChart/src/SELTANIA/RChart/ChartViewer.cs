@@ -407,9 +407,8 @@ namespace SELTANIA.RChart
 
                 ChartLoader loader = panel.getChartLoader();
                 panel.getChart().stopUpdater();
-                // The loader's earlier parameters are not cleared here, unlike in
-                // loadChartFromFile, so a file that omits a setting keeps the value from the chart
-                // shown before.
+                // Clear=true drops the loader's earlier parameters, so a file that omits a setting
+                // doesn't keep the value from the chart shown before.
                 loader.loadFromFile(@file, true);
                 Chart c = panel.buildChart();
                 this.Refresh();
@@ -597,9 +596,8 @@ namespace SELTANIA.RChart
         {
             try
             {
-                // Format hh is the 12-hour clock with no AM/PM, so morning and evening times give
-                // the same string.
-                loader.setParameter("XAXIS_INITIAL_DATE", DateTime.Now.ToString("dd-MM-yyyy hh:mm:ss"));
+                // Format HH is the 24-hour clock that the loader reads.
+                loader.setParameter("XAXIS_INITIAL_DATE", DateTime.Now.ToString("dd-MM-yyyy HH:mm:ss"));
                 DateTime t = DateTime.Now;
 
                 String d1 = "";
