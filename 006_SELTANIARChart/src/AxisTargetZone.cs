@@ -60,7 +60,7 @@ namespace SELTANIA.RChart {
       bool vertical = (axis.orientation == Axis.VERTICAL);
       
       // min position
-      int posStart = 0;
+      int posStart = DISABLED;
       if ( positionStart != DISABLED) 
         if (unitStart == IConstants.UNIT_PERCENTAGE) {
           // Percentage maps into the scale range, e.g. min 0, max 200 and 25% give 50.
@@ -78,7 +78,7 @@ namespace SELTANIA.RChart {
         }
       
       // max position
-      int posEnd = 0;
+      int posEnd = DISABLED;
       if ( positionEnd != DISABLED)
         if (unitEnd == IConstants.UNIT_PERCENTAGE) {
           double maxPos = axis.scale.min + (axis.scale.max - axis.scale.min)*positionEnd/100.0;
@@ -104,7 +104,7 @@ namespace SELTANIA.RChart {
         int miny = axisPosition;
         int maxy = axisPosition + axis.barWidth;
         // lines
-        if (fillStyle != null && posEnd >= 0) {
+        if (fillStyle != null && posStart >= 0 && posEnd >= 0) {
           int minX = miny;
           int minY = posStart;
           int maxX = maxy;
@@ -113,7 +113,7 @@ namespace SELTANIA.RChart {
             maxX = miny; minX = maxy;
           }
           if (maxY < minY) {
-            maxY = posEnd; minY = posStart;
+            maxY = posStart; minY = posEnd;
           }
           fillStyle.draw(g,minY,minX ,maxY, maxX);
         }
@@ -137,7 +137,7 @@ namespace SELTANIA.RChart {
         int minx = axisPosition;
         int maxx = axisPosition + axis.barWidth;
         // lines
-        if (fillStyle != null && posEnd >= 0) {
+        if (fillStyle != null && posStart >= 0 && posEnd >= 0) {
           int minX = minx;
           int minY = posStart;
           int maxX = maxx;
@@ -146,7 +146,7 @@ namespace SELTANIA.RChart {
             maxX = minx; minX = maxx;
           }
           if (maxY < minY) {
-            maxY = posEnd; minY = posStart;
+            maxY = posStart; minY = posEnd;
           }
           fillStyle.draw(g,minX,minY ,maxX, maxY);
         }

@@ -125,9 +125,9 @@ using System.Drawing;
         double val;
 	    if (positionStart != DISABLED)
 		if (unitStart == IConstants.UNIT_PERCENTAGE) {
-		    // The percentage is taken of the axis range but not offset by scale.min, so 50% with
-		    // min 100 and max 200 gives 50, not 150.
-		    val = (labelAxis.scale.max - labelAxis.scale.min) * positionStart / 100;
+		    // The percentage is taken of the axis range and offset by scale.min, so 50% with
+		    // min 100 and max 200 gives 150.
+		    val = labelAxis.scale.min + (labelAxis.scale.max - labelAxis.scale.min) * positionStart / 100;
 		    start = labelAxis.scale.getScreenCoord(val);
 		}
 		else {
@@ -142,7 +142,7 @@ using System.Drawing;
 	    int end = 0;
 	    if (positionEnd != DISABLED) 
 		if (unitEnd == IConstants.UNIT_PERCENTAGE) {
-		    double val1 = (labelAxis.scale.max - labelAxis.scale.min) * positionEnd / 100;
+		    double val1 = labelAxis.scale.min + (labelAxis.scale.max - labelAxis.scale.min) * positionEnd / 100;
 		    end = labelAxis.scale.getScreenCoord(val1);
 		}
 		else {
@@ -159,7 +159,7 @@ using System.Drawing;
 		int bottom = yaxis.y + yaxis.height;
 		// paint fill
 		if (fillStyle != null)
-		    if (end >= 0) {
+		    if (end >= 0 && positionStart != DISABLED && positionEnd != DISABLED) {
 			int p1 = top;
 			int p2 = start;
 			int p3 = bottom;
@@ -204,7 +204,7 @@ using System.Drawing;
 		int right = xaxis.x + xaxis.width;
 		// paint fill
 		if (fillStyle != null)
-		    if (end >= 0) {
+		    if (end >= 0 && positionStart != DISABLED && positionEnd != DISABLED) {
 			int p1 = left;
 			int p2 = start;
 			int p3 = right;

@@ -39,15 +39,14 @@ namespace SELTANIA.RChart
 
 			bool verticalAxis = axis.orientation == Axis.VERTICAL;
 
-			int p1 = 0; 
+			int p1 = DISABLED; 
 			double value;
 			if (positionStart!=DISABLED) 	
 			{ 
 				if (unitStart==IConstants.UNIT_PERCENTAGE) 
 				{
-					// Percent of the span only, with no scale.min added. Example: min 20, max 120,
-					// 50% gives 50, not 70.
-					value = (axis.scale.max-axis.scale.min)*positionStart/100;
+					// Percent of the span, offset by scale.min. Example: min 20, max 120, 50% gives 70.
+					value = axis.scale.min + (axis.scale.max-axis.scale.min)*positionStart/100;
 					p1 = axis.scale.getScreenCoord(value);
 				} 
 				else 
@@ -60,12 +59,12 @@ namespace SELTANIA.RChart
 				}
 			}
 			
-			int p2 = 0;
+			int p2 = DISABLED;
 			if (positionEnd!=DISABLED) 
 			{
 				if (unitEnd==IConstants.UNIT_PERCENTAGE) 
 				{
-					value = (axis.scale.max-axis.scale.min)*positionEnd/100;
+					value = axis.scale.min + (axis.scale.max-axis.scale.min)*positionEnd/100;
 					p2 = axis.scale.getScreenCoord(value);
 
 					// At 100% or more the end snaps to the far edge of the axis rather than to the
@@ -88,9 +87,9 @@ namespace SELTANIA.RChart
 			{
 				int poti0 = axisPosition;
 				int poti1 = axisPosition + axis.barWidth;
-				// A negative screen coordinate skips the fill or the line. Since DISABLED is -1, a
-				// disabled end leaves p2 at 0 and the fill still runs from p1 to 0.
-				if (fillStyle!=null && p2>=0) 
+				// A negative screen coordinate skips the fill or the line; a disabled end stays at
+				// DISABLED (-1), so it draws no line and no fill.
+				if (fillStyle!=null && p1>=0 && p2>=0) 
 				{        
 					int top,bottom,left,right; 
 					top = poti0; bottom = poti1; right = p2; left = p1;
@@ -121,7 +120,7 @@ namespace SELTANIA.RChart
 				int poti0 = axisPosition;
 				int poti1 = axisPosition + axis.barWidth;
 
-				if (fillStyle!=null && p2>=0) 
+				if (fillStyle!=null && p1>=0 && p2>=0) 
 				{       
 					int top,bottom,left,right; 
 					top = p1; bottom = p2; right = poti1; left = poti0;

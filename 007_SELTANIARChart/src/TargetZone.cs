@@ -121,8 +121,8 @@ namespace SELTANIA.RChart
 			{ 
 				if (unitStart==IConstants.UNIT_PERCENTAGE) 
 				{
-					// As in the axis zone, the percentage is of the span without adding scale.min.
-					value = (axis.scale.max-axis.scale.min)*positionStart/100;
+					// As in the axis zone, the percentage is of the span, offset by scale.min.
+					value = axis.scale.min + (axis.scale.max-axis.scale.min)*positionStart/100;
 					p1 = axis.scale.getScreenCoord(value);
 				} 
 				else 
@@ -140,7 +140,7 @@ namespace SELTANIA.RChart
 			{
 				if (unitEnd==IConstants.UNIT_PERCENTAGE) 
 				{
-					value = (axis.scale.max-axis.scale.min)*positionEnd/100;
+					value = axis.scale.min + (axis.scale.max-axis.scale.min)*positionEnd/100;
 					p2 = axis.scale.getScreenCoord(value);
 				} 
 				else 
@@ -159,7 +159,7 @@ namespace SELTANIA.RChart
 				int poti0 = yaxis.y;
 				int poti1 = yaxis.y + yaxis.height;
 
-				if (fillStyle!=null && p2>=0) 
+				if (fillStyle!=null && p2>=0 && positionStart!=DISABLED && positionEnd!=DISABLED) 
 				{                      
 					int top,bottom,left,right; 
 					top = poti0; bottom = poti1; right = p2; left = p1;
@@ -194,7 +194,7 @@ namespace SELTANIA.RChart
 				// and p2.
 				int poti0 = xaxis.x;
 				int poti1 = xaxis.x + xaxis.width;
-				if (fillStyle!=null && p2>=0) 
+				if (fillStyle!=null && p2>=0 && positionStart!=DISABLED && positionEnd!=DISABLED) 
 				{  
 					
 					int top,bottom,left,right; 
