@@ -228,7 +228,7 @@ namespace SELTANIA.RChart
 				}
 				
 				sti++;
-				if(sti>=st.GetLength(0)){break;}
+				if(sti>=st.GetLength(0)-1){break;}
 			}
 			st[sti]=s;
 			String [] st2=new String[sti+1];
@@ -476,7 +476,7 @@ namespace SELTANIA.RChart
 			{
 				// Stops after 1000 ticks so that a tiny or zero interval cannot loop forever; any
 				// ticks past that point are not drawn.
-				if(scaleCounter>1000)return;
+				if(scaleCounter>1000){b4.Dispose();return;}
 				scaleCounter++;
 				// The tick at scale.min is drawn only when tickAtBase is set, because the axis
 				// line already marks that spot.
@@ -692,13 +692,13 @@ namespace SELTANIA.RChart
 								if(barStyle!=BAR_STYLE_NONE)labelX=x+width-barWidth-clkWidth;}
 								labelY=tickPosition;
 								if(labelY-offset>=y && labelY-offset<=visibleSize+y)
-									g.DrawString(labelSplitted[0],DescFont,new SolidBrush(DescColor),(float)labelX,(float)(labelY-offset));
+									g.DrawString(labelSplitted[0],DescFont,b4,(float)labelX,(float)(labelY-offset));
 								for(int it=1;it<labelSplitted.GetLength(0);it++)
 								{	clkWidth=(int)g.MeasureString(labelSplitted[it],DescFont).Width;
-								  if(rightAxis)labelX=realPosition+bigTicksL+1;else
-								  labelX=x+width-bigTicksL-clkWidth;
+								  if(!rightAxis){labelX=x+width-bigTicksL-clkWidth;
+								  if(barStyle!=BAR_STYLE_NONE)labelX=x+width-barWidth-clkWidth;}
 								  if(labelY-offset>=y && labelY-offset<=visibleSize+y)
-								  g.DrawString(labelSplitted[it],DescFont,new SolidBrush(DescColor),(float)labelX,(float)(labelY-offset+clkHeight*it));
+								  g.DrawString(labelSplitted[it],DescFont,b4,(float)labelX,(float)(labelY-offset+clkHeight*it));
 								}
 								}
 								else
@@ -710,12 +710,12 @@ namespace SELTANIA.RChart
 									if(xscaleOnTop && isMainAxis)labelY=labelY-peerAxis.visibleSize-labelSplitted.GetLength(0)*clkHeight-clkHeight-barWidth;
 									if(xscaleOnTop && !isMainAxis)labelY=y-peerAxis.visibleSize-labelSplitted.GetLength(0)*clkHeight-clkHeight-barWidth;
 									if(tickPosition-offset>=x && tickPosition-offset<=visibleSize+x)
-									g.DrawString(labelSplitted[0],DescFont,new SolidBrush(DescColor),(float)(labelX-offset),(float)(labelY-clkHeight));
+									g.DrawString(labelSplitted[0],DescFont,b4,(float)(labelX-offset),(float)(labelY-clkHeight));
 									for(int it=1;it<labelSplitted.GetLength(0);it++)
 									{	clkWidth=(int)g.MeasureString(labelSplitted[it],DescFont).Width;
 									labelX=tickPosition-clkWidth/2;
 									if(tickPosition-offset>=x && tickPosition-offset<=visibleSize+x)
-									g.DrawString(labelSplitted[it],DescFont,new SolidBrush(DescColor),(float)(labelX-offset),(float)(labelY+clkHeight*(it-1)));
+									g.DrawString(labelSplitted[it],DescFont,b4,(float)(labelX-offset),(float)(labelY+clkHeight*(it-1)));
 									}
 								}//end of is not vertical
 							}
@@ -783,6 +783,7 @@ namespace SELTANIA.RChart
 				
 				
 			}
+			b4.Dispose();
 		}
 		internal Axis mainAxis=null;
 		internal bool isMainAxis=true;

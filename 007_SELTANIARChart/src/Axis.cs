@@ -522,7 +522,7 @@ namespace SELTANIA.RChart
 					s=s.Substring(this.tickLabelLength);
 				}
 				j++;
-				if(j>=txt.GetLength(0))
+				if(j>=txt.GetLength(0)-1)
 					break;
 			}
 			txt[j]=s;
@@ -840,6 +840,7 @@ namespace SELTANIA.RChart
 				//sometimes axis break, prevent them
 				if(iter>1000)
 				{
+					sbrush.Dispose();
 					return;
 				}
 				iter++;
@@ -1138,16 +1139,18 @@ namespace SELTANIA.RChart
 									yPos=tickCoord;
 									//if is inside bounds
 									if(yPos-this.offset>=y && yPos-this.offset<=visibleSize+y)
-										g.DrawString(labelArray[0],DescFont,new SolidBrush(this.DescColor),xPos,yPos-this.offset);
+										g.DrawString(labelArray[0],DescFont,sbrush,xPos,yPos-this.offset);
 									for(int i=1;i<labelArray.GetLength(0);i++)
 									{
 										int tw=(int)g.MeasureString(labelArray[i],DescFont).Width;
-										if(this.rightAxis)
-											xPos=this.realPosition+bigTickPixels+1;
-										else
+										if(!this.rightAxis)
+										{
 											xPos=this.x+this.width-bigTickPixels-tw;
+											if(!(this.barStyle==BAR_STYLE_NONE))
+												xPos=this.x+this.width-this.barWidth-tw;
+										}
 										if(yPos-this.offset>=y && yPos-this.offset<=visibleSize+y)
-											g.DrawString(labelArray[i],DescFont,new SolidBrush(this.DescColor),xPos,(yPos-this.offset)+theight*i);
+											g.DrawString(labelArray[i],DescFont,sbrush,xPos,(yPos-this.offset)+theight*i);
 									}
 
 
@@ -1165,13 +1168,13 @@ namespace SELTANIA.RChart
 									if(this.xscaleOnTop && !this.isMainAxis)
 										yPos=y-peerAxis.visibleSize-(labelArray.GetLength(0)-1)*theight-theight-barWidth-bigTickPixels;
 									if(tickCoord-this.offset>=x && tickCoord-this.offset<=visibleSize+x)
-										g.DrawString(labelArray[0],DescFont,new SolidBrush(this.DescColor),xPos-this.offset,yPos-theight);
+										g.DrawString(labelArray[0],DescFont,sbrush,xPos-this.offset,yPos-theight);
 									for(int i=1;i<labelArray.GetLength(0);i++)
 									{
 										int tw=(int)g.MeasureString(labelArray[i],DescFont).Width;
 										xPos=tickCoord-tw/2;
 										if(tickCoord-this.offset>=x && tickCoord-this.offset<=visibleSize+x)
-											g.DrawString(labelArray[i],DescFont,new SolidBrush(this.DescColor),xPos-this.offset,yPos+theight*(i-1));
+											g.DrawString(labelArray[i],DescFont,sbrush,xPos-this.offset,yPos+theight*(i-1));
 									}
 								}
 							}
@@ -1247,6 +1250,7 @@ namespace SELTANIA.RChart
 					}
 				}
 			}//while		
+			sbrush.Dispose();
 		}		
 	}
 }
