@@ -38,8 +38,8 @@ namespace SELTANIA.RChart {
 					xTo = (width-tlen)/2;
 
 				int tlen1 = (int)g.MeasureString(title, font).Height;
-				int yTo = height;
-				// A title taller than the box is placed at y plus the full height.
+				int yTo = 0;
+				// Centred only when it fits; a title taller than the box starts at its top.
 				if (tlen1 < height)
 					yTo = (height-tlen1)/2;
 

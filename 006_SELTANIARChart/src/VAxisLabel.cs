@@ -56,13 +56,15 @@ namespace SELTANIA.RChart {
 					if (tlen11 < height)
 						yTo = (height-tlen11)/2;
 					
-					// Drawing starts one step below the centred top.
-					int yToOrg = yTo + tlen1;
+					// Drawing starts at the centred top.
+					int yToOrg = yTo;
 					
+					SolidBrush brush = new SolidBrush(color);
 					for (int i=0; i<title.Length; i++) {
-						g.DrawString(title.Substring(i, 1), font, (Brush) new SolidBrush(color), x+xTo, y+yToOrg);
+						g.DrawString(title.Substring(i, 1), font, (Brush) brush, x+xTo, y+yToOrg);
 						yToOrg = yToOrg+tlen1;
 					}
+					brush.Dispose();
 				}
 			}
 		}

@@ -30,8 +30,8 @@ namespace SELTANIA.RChart
 			int lenX=0;
 			if (wlen < width ) lenX=(width-wlen)/2;
 			int hlen =(int)g.MeasureString(title,font).Height;
-			int lenY=height;
-			// A title taller than the box is placed at height, that is below the box.
+			int lenY=0;
+			// A title taller than the box starts at the top of the box.
 			if (hlen < height ) lenY=(height-hlen)/2;
 			g.DrawString(title,font,new SolidBrush(color),x+lenX,y+lenY);
 		}

@@ -38,12 +38,14 @@ namespace SELTANIA.RChart
 			int lenY=hlen*this.title.Length;
 			int lenY2=0;
 			if (lenY < height ) lenY2=(height-lenY)/2;
-			int yc=lenY2+hlen;
+			int yc=lenY2;
 
+			SolidBrush brush=new SolidBrush(color);
 			for (int i=0;i<title.Length;i++){
-				g.DrawString(title.Substring(i,1),font,new SolidBrush(color),x+lenX,y+yc);
+				g.DrawString(title.Substring(i,1),font,brush,x+lenX,y+yc);
 				yc+=hlen;
 			}
+			brush.Dispose();
 		}
 	}
 }
