@@ -541,6 +541,7 @@ namespace SELTANIA.RChart
 		{
 			Scale s2 = YScale;
 			if (s.secondYAxis && Y2Scale != null) s2 = Y2Scale;
+			else if (s.secondaryYAxis != null) s2 = s.secondaryYAxis.scale;
 
 
 			// Outside ChartMode 1, a serie longer than Chart.dnum is dropped.

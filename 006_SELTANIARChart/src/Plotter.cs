@@ -261,11 +261,11 @@ namespace SELTANIA.RChart
 							if (dy < Y2Scale.min)
 								calculateNewMin(Y2Scale, dy);
 						} else {
-							if ( dy > YScale.max) 
-								calculateNewMax(YScale, dy);
+							if ( dy > serieYscale.max) 
+								calculateNewMax(serieYscale, dy);
 
-							if (dy < YScale.min)
-								calculateNewMin(YScale, dy);
+							if (dy < serieYscale.min)
+								calculateNewMin(serieYscale, dy);
 						}
 				}
 			}

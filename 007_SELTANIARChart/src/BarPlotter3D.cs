@@ -466,6 +466,8 @@ namespace SELTANIA.RChart
 			Scale tmpYScale = YScale;
 			if(s.secondYAxis && Y2Scale != null)
 				tmpYScale = Y2Scale;
+			else if(s.secondaryYAxis != null)
+				tmpYScale = s.secondaryYAxis.scale;
 			//limited number of series dependant on companies
 			if (Chart.d()!=1 && s.getSize() > Chart.dnum)
 				return;

@@ -189,11 +189,11 @@ namespace SELTANIA.RChart
 								if( y  < Y2Scale.min )
 									calculateNewMin(Y2Scale, y);
 							} else {
-								if( y > YScale.max )
-									calculateNewMax(YScale, y);
+								if( y > tmpYScale.max )
+									calculateNewMax(tmpYScale, y);
 
-								if( y  < YScale.min )
-									calculateNewMin(YScale, y);
+								if( y  < tmpYScale.min )
+									calculateNewMin(tmpYScale, y);
 							}
 						}
 					}
