@@ -295,9 +295,9 @@ namespace SELTANIA.RChart
 							screenY = serieYscale.getScreenCoord(pos_y);
 
 
-							px2 = axisXpixels.getScreenCoord(pos_x + 1);
+							px2 = axisXpixels.getScreenCoord(d.getElementX(c).getDouble() + 1);
 							if (barAtAxis) 
-								px2 = axisXpixels.getScreenCoord(pos_x);
+								px2 = axisXpixels.getScreenCoord(d.getElementX(c).getDouble());
 
 
 							negative = false;

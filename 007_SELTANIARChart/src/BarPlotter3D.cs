@@ -237,11 +237,11 @@ namespace SELTANIA.RChart
 								}
 								int x = XScale.getScreenCoord(dataX);
 								int y = tmpYScale.getScreenCoord(dataY);
-								valueOffAxis = tmpSerieXScale.getScreenCoord(dataX+1);
+								valueOffAxis = tmpSerieXScale.getScreenCoord(ss.getElementX(i).getDouble()+1);
 								// barAtAxis anchors the group at the category value itself, not at
 								// x+1.
 								if(barAtAxis)
-									valueOffAxis = tmpSerieXScale.getScreenCoord(dataX);
+									valueOffAxis = tmpSerieXScale.getScreenCoord(ss.getElementX(i).getDouble());
 								FillStyle barSideStyle = sideStyle;
 								FillStyle barTopStyle = topStyle;
 								bool barIsDrawnBelow = false;
