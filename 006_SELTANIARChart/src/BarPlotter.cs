@@ -182,7 +182,7 @@ namespace SELTANIA.RChart
 				if ((cumulative) && !cumulativeBackwardsCompatible) {
 					for (int keep=serieX+1;keep<Series.size();keep++) {
 						BarDataSerie sss = (BarDataSerie)Series.elementAt(keep);
-						if (inSameSubChart(sss,s))
+						if (inSameSubChart(sss,s) && sss.getSize() > added)
 							y += ((BarDataSerie)Series.elementAt(keep)).getElementY(added).getDouble();
 					}
 					y += yy;

@@ -472,14 +472,15 @@ namespace SELTANIA.RChart
 								int ytmp = 0;
 								double valorbarra = valor;
 								// A summed label shows the sum of the values of series 0 through j
-								// at this index, and assumes each of those series has an element
-								// at index c.
+								// at this index, over those series that have an element at index
+								// c.
 								if (this.summedLabels && cumulative) 
 								{
 									valorbarra = 0;
 									for (int rrs=j; rrs >= 0; rrs--) 
 									{
-										valorbarra += ((BarDataSerie)Series.elementAt(rrs)).getElementY(c).getDouble();
+										if (((BarDataSerie)Series.elementAt(rrs)).getSize() > c)
+											valorbarra += ((BarDataSerie)Series.elementAt(rrs)).getElementY(c).getDouble();
 									}
 								}
 

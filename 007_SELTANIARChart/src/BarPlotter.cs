@@ -152,7 +152,7 @@ namespace SELTANIA.RChart
                for (int j = serie2 + 1; j < Series.size(); j++)
                {
                   BarDataSerie s2 = (BarDataSerie)Series.elementAt(j);
-                  if (inSameSubChart(s2, s))
+                  if (inSameSubChart(s2, s) && s2.getSize() > i)
                      valy += ((BarDataSerie)Series.elementAt(j)).getElementY(i).getDouble();
                }
                valy += startY;

@@ -111,7 +111,7 @@ namespace SELTANIA.RChart
 							// pass 0 adds any.
 							if(pass==0 && i==0)		//The first pass is where the areas are recalculated
 								ss.hotAreas.removeAllElements();
-							if(ss.getSize() < i)
+							if(ss.getSize() <= i)
 								continue;
 							else {
 								//now all series share the same x, this has been checked
@@ -394,11 +394,12 @@ namespace SELTANIA.RChart
 									int hOffset = 0;
 									double label = originalDataY;
 									// The summed label adds the values at i of this series and of
-									// every series before it in Series.
+									// every series before it in Series that has a value at i.
 									if(summedLabels && cumulative) {
 										label = 0;
 										for(int labelSerie = serieIndex; labelSerie >= 0; labelSerie--) {
-											label += ((BarDataSerie)(Series.elementAt(labelSerie))).getElementY(i).getDouble();
+											if(((BarDataSerie)(Series.elementAt(labelSerie))).getSize() > i)
+												label += ((BarDataSerie)(Series.elementAt(labelSerie))).getElementY(i).getDouble();
 										}
 									}
 									if(verticalBars) { 
