@@ -305,7 +305,7 @@ namespace SELTANIA.RChart
 				cl.defaultFont = ss.valueFont;cl.defaultColor = ss.valueColor;
 				cl.initialize(g,chart);
 				
-				labelOffsetX = cl.requiredWidth/2;
+				labelOffsetX = cl.requiredWidth/2-barWidth/2;
 				if (labelOffsetX < 0) labelOffsetX = 0;
 				
 				if (isnegative == false) {
@@ -318,14 +318,14 @@ namespace SELTANIA.RChart
 						  if (txt.Trim().Length > 0)
 							  labelsPos[added] = offset;
 					  }
-				  cl.paint(g,x0+offx+labelOffsetX,offset,-1,-1);
+				  cl.paint(g,x0+offx-labelOffsetX,offset,-1,-1);
 				}
 
-				else cl.paint(g,x0+offx+labelOffsetX,y0+4,-1,-1);
+				else cl.paint(g,x0+offx-labelOffsetX,y0+4,-1,-1);
               }
 			 else {
-				txt = ss.doubleToString(x);
 				if (!summedLabels) x = ss.getElementY(added).getDouble();
+				txt = ss.doubleToString(x);
 				if (eventChart) {txt = ss.doubleToString(x-yy);if ((x-yy) == (int)(x-yy)) txt = ""+(int)(x-yy);}
 				else if (x == (int)x) txt = ""+(int)(x);
 				if (cumulative && ss.getElementY(added).getDouble() == 0) txt = "";

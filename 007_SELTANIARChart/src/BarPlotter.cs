@@ -281,7 +281,7 @@ namespace SELTANIA.RChart
                   gl.defaultFont = ss.valueFont;
                   gl.defaultColor = ss.valueColor;
                   gl.initialize(g, chart);
-                  shiftx = gl.requiredWidth / 2 - barWidth;
+                  shiftx = gl.requiredWidth / 2 - barWidth / 2;
                   if (shiftx < 0) shiftx = 0;
                   if (!negative)
                   {
@@ -303,8 +303,8 @@ namespace SELTANIA.RChart
                }
                else
                {
-                  String r = ss.doubleToString(valx);
                   if (!summedLabels) valx = ss.getElementY(i).getDouble();
+                  String r = ss.doubleToString(valx);
                   if (eventChart)
                   {
                      // Event charts show the bar's length from its start, with no decimals when it
