@@ -207,6 +207,9 @@ namespace SELTANIA.RChart
 
 			for (int pass=0;pass < 3;pass++) 
 			{
+				// Clipping replaces screenData with an array of another length, so every pass fills
+				// a new one.
+				screenData=new double[2,serieSize];
 				/*
 				 * Second pass draws the polygon fill (if present)
 				 * */

@@ -167,6 +167,9 @@ namespace SELTANIA.RChart
 			bool[] nullPoint = new bool[size];
 			
 			for(int pass=0; pass<3; pass++){
+				// Clipping replaces screenPoints with an array of another length, so every pass
+				// fills a new one.
+				screenPoints = new double[2,size];
 				
 				// Area fill. The polygon starts and ends on yscale.min at the first and last X,
 				// and missing Y values count as 0. It needs at least two points.
