@@ -295,9 +295,9 @@ namespace SELTANIA.RChart
 							screenY = serieYscale.getScreenCoord(pos_y);
 
 
-							px2 = axisXpixels.getScreenCoord(pos_x + 1);
+							px2 = axisXpixels.getScreenCoord(d.getElementX(c).getDouble() + 1);
 							if (barAtAxis) 
-								px2 = axisXpixels.getScreenCoord(pos_x);
+								px2 = axisXpixels.getScreenCoord(d.getElementX(c).getDouble());
 
 
 							negative = false;
@@ -472,14 +472,15 @@ namespace SELTANIA.RChart
 								int ytmp = 0;
 								double valorbarra = valor;
 								// A summed label shows the sum of the values of series 0 through j
-								// at this index, and assumes each of those series has an element
-								// at index c.
+								// at this index, over those series that have an element at index
+								// c.
 								if (this.summedLabels && cumulative) 
 								{
 									valorbarra = 0;
 									for (int rrs=j; rrs >= 0; rrs--) 
 									{
-										valorbarra += ((BarDataSerie)Series.elementAt(rrs)).getElementY(c).getDouble();
+										if (((BarDataSerie)Series.elementAt(rrs)).getSize() > c)
+											valorbarra += ((BarDataSerie)Series.elementAt(rrs)).getElementY(c).getDouble();
 									}
 								}
 
@@ -541,6 +542,7 @@ namespace SELTANIA.RChart
 		{
 			Scale s2 = YScale;
 			if (s.secondYAxis && Y2Scale != null) s2 = Y2Scale;
+			else if (s.secondaryYAxis != null) s2 = s.secondaryYAxis.scale;
 
 
 			// Outside ChartMode 1, a serie longer than Chart.dnum is dropped.

@@ -111,7 +111,7 @@ namespace SELTANIA.RChart
 							// pass 0 adds any.
 							if(pass==0 && i==0)		//The first pass is where the areas are recalculated
 								ss.hotAreas.removeAllElements();
-							if(ss.getSize() < i)
+							if(ss.getSize() <= i)
 								continue;
 							else {
 								//now all series share the same x, this has been checked
@@ -237,11 +237,11 @@ namespace SELTANIA.RChart
 								}
 								int x = XScale.getScreenCoord(dataX);
 								int y = tmpYScale.getScreenCoord(dataY);
-								valueOffAxis = tmpSerieXScale.getScreenCoord(dataX+1);
+								valueOffAxis = tmpSerieXScale.getScreenCoord(ss.getElementX(i).getDouble()+1);
 								// barAtAxis anchors the group at the category value itself, not at
 								// x+1.
 								if(barAtAxis)
-									valueOffAxis = tmpSerieXScale.getScreenCoord(dataX);
+									valueOffAxis = tmpSerieXScale.getScreenCoord(ss.getElementX(i).getDouble());
 								FillStyle barSideStyle = sideStyle;
 								FillStyle barTopStyle = topStyle;
 								bool barIsDrawnBelow = false;
@@ -394,11 +394,12 @@ namespace SELTANIA.RChart
 									int hOffset = 0;
 									double label = originalDataY;
 									// The summed label adds the values at i of this series and of
-									// every series before it in Series.
+									// every series before it in Series that has a value at i.
 									if(summedLabels && cumulative) {
 										label = 0;
 										for(int labelSerie = serieIndex; labelSerie >= 0; labelSerie--) {
-											label += ((BarDataSerie)(Series.elementAt(labelSerie))).getElementY(i).getDouble();
+											if(((BarDataSerie)(Series.elementAt(labelSerie))).getSize() > i)
+												label += ((BarDataSerie)(Series.elementAt(labelSerie))).getElementY(i).getDouble();
 										}
 									}
 									if(verticalBars) { 
@@ -466,6 +467,8 @@ namespace SELTANIA.RChart
 			Scale tmpYScale = YScale;
 			if(s.secondYAxis && Y2Scale != null)
 				tmpYScale = Y2Scale;
+			else if(s.secondaryYAxis != null)
+				tmpYScale = s.secondaryYAxis.scale;
 			//limited number of series dependant on companies
 			if (Chart.d()!=1 && s.getSize() > Chart.dnum)
 				return;
