@@ -23,8 +23,8 @@ namespace SELTANIA.RChart.Tags
 		private const int T_END = 6;
 
 		/// <summary>
-		/// Fixed capacity: input producing more than 100 tokens, including the final T_END,
-		/// overflows these arrays.
+		/// tokenize sizes both arrays to the input: every token takes at least one character,
+		/// plus the final T_END.
 		/// </summary>
 		private int[] items = new int[100];
 		private String[] values = new String[100];
@@ -56,7 +56,9 @@ namespace SELTANIA.RChart.Tags
 					{
 						case T_STRING:
 							parseAttribute(obj);
-							nextToken();
+							// A failed attribute may stop on the closing '@', which ends the object.
+							if (currentItem != T_TAG_DELIMITER)
+								nextToken();
 							break;
 						case T_TAG_DELIMITER:
 							nextToken();
@@ -179,6 +181,8 @@ namespace SELTANIA.RChart.Tags
 			bool escapeMode = false;
 			int dl = 0;
 			counter = 0;
+			items = new int[s.Length + 1];
+			values = new String[s.Length + 1];
 
 			int pos = 0;
 			char curr = ' ';
@@ -242,6 +246,8 @@ namespace SELTANIA.RChart.Tags
 					// tag.
 					if (curr == '@')
 					{
+						addItem(currItem);
+						currItem = "";
 						items[counter++] = T_TAG_DELIMITER;
 						handled = true;
 						tag = false;

@@ -116,8 +116,8 @@ namespace SELTANIA.RChart.Tags
 		private const int T_END=6;
         
 		/// <summary>
-		/// Fixed capacity of 100 tokens. Longer input overruns the arrays and throws
-		/// IndexOutOfRangeException.
+		/// tokenize sizes both arrays to the input: every token takes at least one character,
+		/// plus the final T_END.
 		/// </summary>
 		private int[] items = new int[100];        
 		private String[] values = new String[100];
@@ -148,7 +148,8 @@ namespace SELTANIA.RChart.Tags
 				{
 					case T_STRING: 
 						parseAttribute(obj); 
-						nextToken();
+						// A failed attribute may stop on the closing "@", which ends the object.
+						if (currentItem!=T_TAG_DELIMITER) nextToken();
 						break;
 					case T_TAG_DELIMITER:						
 						nextToken();
@@ -301,6 +302,8 @@ namespace SELTANIA.RChart.Tags
 			nextCharPos=0;
 
 			counter = 0;	
+			items = new int[s.Length + 1];
+			values = new String[s.Length + 1];
 			isEOS = (nextCharPos >= s.Length);
     
 			while (!isEOS)
@@ -356,6 +359,8 @@ namespace SELTANIA.RChart.Tags
 					// Inside a tag, "@" closes it. Spaces, "=" and quotes separate tokens.
 					if (c == '@')
 					{
+						addItem(currentString);
+						currentString="";
 						items[counter++] = T_TAG_DELIMITER;   
 						increment = true;
 						objectFlag=false;
