@@ -471,6 +471,15 @@ namespace SELTANIA.RChart
 		   lastColor=currentColor;
            if(borderShape==BORDER_RECT)
               background.draw(g,positionX,positionY,positionX+requiredWidth-1,positionY+requiredHeight-1);
+           if(borderShape==BORDER_ROUNDRECT)
+           {
+              background.draw(g,positionX+5,positionY,positionX+requiredWidth-6,positionY+requiredHeight-1);
+              background.draw(g,positionX,positionY+5,positionX+requiredWidth-1,positionY+requiredHeight-6);
+              background.drawArc(g,positionX,positionY,10,10,0,360);
+              background.drawArc(g,positionX+requiredWidth-11,positionY,10,10,0,360);
+              background.drawArc(g,positionX,positionY+requiredHeight-11,10,10,0,360);
+              background.drawArc(g,positionX+requiredWidth-11,positionY+requiredHeight-11,10,10,0,360);
+           }
            if(borderShape==BORDER_OVAL)
                 background.drawArc(g,
 						   (int)(positionX-requiredWidth*0.1),(int)(positionY-requiredHeight*0.1),
@@ -549,6 +558,17 @@ namespace SELTANIA.RChart
         { 
           if(borderShape==BORDER_RECT)
              border.drawRect(g,positionX,positionY,positionX+requiredWidth-1,positionY+requiredHeight-1);
+          if(borderShape==BORDER_ROUNDRECT)
+          {
+             border.draw(g,positionX+5,positionY,positionX+requiredWidth-6,positionY);
+             border.draw(g,positionX+5,positionY+requiredHeight-1,positionX+requiredWidth-6,positionY+requiredHeight-1);
+             border.draw(g,positionX,positionY+5,positionX,positionY+requiredHeight-6);
+             border.draw(g,positionX+requiredWidth-1,positionY+5,positionX+requiredWidth-1,positionY+requiredHeight-6);
+             border.drawArc(g,positionX,positionY,10,10,180,90);
+             border.drawArc(g,positionX+requiredWidth-11,positionY,10,10,270,90);
+             border.drawArc(g,positionX+requiredWidth-11,positionY+requiredHeight-11,10,10,0,90);
+             border.drawArc(g,positionX,positionY+requiredHeight-11,10,10,90,90);
+          }
           if(borderShape==BORDER_OVAL)
                 border.drawArc(g,
                                    (int)(positionX-requiredWidth*0.1),(int)(positionY-requiredHeight*0.1),
@@ -571,7 +591,7 @@ namespace SELTANIA.RChart
 			else
                 t2.RotateAt(rotation,new Point(positionX,positionY));
 			
-			Matrix t1=g.Transform;	  
+			Matrix t1=g2.Transform;	  
             g2.Transform=t2; 
 			
 			g2.DrawImage(img,positionX,positionY);

@@ -138,7 +138,7 @@ namespace SELTANIA.RChart
 		
 		/// <summary>
 		/// Adds the width of each text and image to the current line and records the tallest font
-		/// per line. The line arrays hold 100 entries, so more than 99 line feeds overflow them.
+		/// per line. The line arrays grow when the line feeds outnumber them.
 		/// lineCount and lineWidths are never reset here, so calling this twice adds to the old
 		/// totals.
 		/// </summary>
@@ -162,6 +162,11 @@ namespace SELTANIA.RChart
 				if (objects[i].compareAtt(TagObject.ATT_TYPE, TagObject.TAG_LF))
 				{
 					lineCount++;
+					if (lineCount >= lineHeights.Length)
+					{
+						System.Array.Resize(ref lineHeights, lineCount * 2);
+						System.Array.Resize(ref lineWidths, lineCount * 2);
+					}
 					lineHeights[lineCount] = (int) (g.MeasureString("H", currentFont).Height);
 				}
 				if (objects[i].compareAtt(TagObject.ATT_TYPE, TagObject.TAG_STRING))
@@ -432,7 +437,7 @@ namespace SELTANIA.RChart
 			Color imgColor = Color.FromArgb(1, 1, 1);
 			
 			// A rotated label is drawn into an offscreen bitmap at 0,0. The fill colour 1,1,1 is
-			// used as the bitmap background.
+			// used as the bitmap background, made transparent when the bitmap is drawn below.
 			if (rotation != 0)
 			{
 				img = new System.Drawing.Bitmap(requiredWidth, requiredHeight);
@@ -454,6 +459,16 @@ namespace SELTANIA.RChart
 				
 				if (borderShape == BORDER_RECT)
 					background.draw(g, positionX, positionY, positionX + requiredWidth - 1, positionY + requiredHeight - 1);
+				// The round rect is two crossing rectangles and a circle of diameter 10 in each corner.
+				if (borderShape == BORDER_ROUNDRECT)
+				{
+					background.draw(g, positionX + 5, positionY, positionX + requiredWidth - 6, positionY + requiredHeight - 1);
+					background.draw(g, positionX, positionY + 5, positionX + requiredWidth - 1, positionY + requiredHeight - 6);
+					background.drawArc(g, positionX, positionY, 10, 10, 0, 360);
+					background.drawArc(g, positionX + requiredWidth - 11, positionY, 10, 10, 0, 360);
+					background.drawArc(g, positionX, positionY + requiredHeight - 11, 10, 10, 0, 360);
+					background.drawArc(g, positionX + requiredWidth - 11, positionY + requiredHeight - 11, 10, 10, 0, 360);
+				}
 				// The oval reaches 10% outside the box on each side and an extra 30% of the height
 				// vertically, so the corners of the text stay inside the curve.
 				if (borderShape == BORDER_OVAL)
@@ -537,8 +552,37 @@ namespace SELTANIA.RChart
 			{
 				if (borderShape == BORDER_RECT)
 					border.drawRect(g, positionX, positionY, positionX + requiredWidth - 1, positionY + requiredHeight - 1);
+				if (borderShape == BORDER_ROUNDRECT)
+				{
+					border.draw(g, positionX + 5, positionY, positionX + requiredWidth - 6, positionY);
+					border.draw(g, positionX + 5, positionY + requiredHeight - 1, positionX + requiredWidth - 6, positionY + requiredHeight - 1);
+					border.draw(g, positionX, positionY + 5, positionX, positionY + requiredHeight - 6);
+					border.draw(g, positionX + requiredWidth - 1, positionY + 5, positionX + requiredWidth - 1, positionY + requiredHeight - 6);
+					border.drawArc(g, positionX, positionY, 10, 10, 180, 90);
+					border.drawArc(g, positionX + requiredWidth - 11, positionY, 10, 10, 270, 90);
+					border.drawArc(g, positionX + requiredWidth - 11, positionY + requiredHeight - 11, 10, 10, 0, 90);
+					border.drawArc(g, positionX, positionY + requiredHeight - 11, 10, 10, 90, 90);
+				}
 				if (borderShape == BORDER_OVAL)
 					border.drawArc(g, (int) (positionX - (requiredWidth * 0.1)), (int) (positionY - (requiredHeight * 0.1)), (int) (requiredWidth + (requiredWidth * 0.2) - 1), (int) (requiredHeight + (requiredHeight * 0.3) - 1), 0, 360);
+			}
+			
+			if (rotation != 0)
+			{
+				// The bitmap goes onto the target turned about its centre or its top left corner,
+				// at the position the label had before drawing.
+				((System.Drawing.Bitmap) img).MakeTransparent(imgColor);
+				positionX = aktx;
+				positionY = akty;
+				Matrix t2 = new Matrix();
+				if (rotationAlign == ROTATE_CENTER)
+					t2.RotateAt(rotation, new Point(positionX + img.Width / 2, positionY + img.Height / 2));
+				else
+					t2.RotateAt(rotation, new Point(positionX, positionY));
+				Matrix t1 = g2.Transform;
+				g2.Transform = t2;
+				g2.DrawImage(img, positionX, positionY);
+				g2.Transform = t1;
 			}
 			
 			clickableArea = null;
