@@ -297,12 +297,9 @@ namespace SELTANIA.RChart {
 						
 					
 						// itemsTogether tells per slice whether it stays joined; a false entry
-						// explodes the slice and also removes the border for the rest of the plot.
-						if (pserie.itemsTogether.size() >= val)
+						// explodes the slice and draws it without the border.
+						if (pserie.itemsTogether.size() > val)
 							itemsT = (Boolean) pserie.itemsTogether.elementAt(val);
-						
-						if (!itemsT)
-							border = null;
 
 						int sex2 = 0;
 						int sey2 = 0;
@@ -351,7 +348,7 @@ namespace SELTANIA.RChart {
 									ss2.drawArc(g, w1 + x + sex2, h1 + sey2 + starty + u, size, a, (int) valuesByAngg, (int) ang3);
 							}
 						}
-						if (border != null && h == 2) {
+						if (border != null && itemsT && h == 2) {
 							border.drawArc(g, w1 + x, h1 + starty, size, a, (int) valuesByAng[val], (int) ang2[val]);
 							if (effect3D) {
 								border.drawArc(g, w1 + x, h1 + starty + (tReal - 1), size, a, 0, 180);
@@ -441,7 +438,7 @@ namespace SELTANIA.RChart {
 								txt1 = labelFormat;
 								txt1 = subStr(txt1, "#PERCENTAGE#", txtaux1);
 								txt1 = subStr(txt1, "#VALUE#", txtaux2);
-								if (pserie.itemsLabel.size() >= val) // the serie has values personalized
+								if (pserie.itemsLabel.size() > val) // the serie has values personalized
 									txt1 = subStr(txt1, "#LABEL#", (String) pserie.itemsLabel.elementAt(val));
 							}
 							// if the optional parameter dataLabels was defined

@@ -122,7 +122,7 @@ namespace SELTANIA.RChart
 						// between 120 and 240 degrees, the text is shifted left by its own width.
 						int ro = (int) (d * 1.1/2.0);
 						int dw = 0;
-						if (ang > 120 && ang <240)
+						if (ang > 120 && ang <240 && factorNames!=null && factorNames.GetLength(0)>i)
 							dw = (int)g.MeasureString(factorNames[i],factorFont).Width;
 						double ang1 = 0.01745277777777777777777777777778 * ang;
 						double csin = Math.Sin(ang1);
@@ -131,9 +131,8 @@ namespace SELTANIA.RChart
 						int rc = (int) (ccos * ro);
 						rs*=-1;
 
-					// The length check only guards the @ test. The else branch still indexes
-					// factorNames[i] when the array is shorter.
-					if (factorNames.GetLength(0)>i)
+					// The null and length checks guard both the @ test and the else branch.
+					if (factorNames!=null && factorNames.GetLength(0)>i)
 					if (factorNames[i].IndexOf("@")>=0)
 					{
 						ChartLabel clabel = new ChartLabel(factorNames[i],"",false,false);
@@ -266,7 +265,7 @@ namespace SELTANIA.RChart
 				int div=100/ticks;
 				double diff = (max-min) / ticks;
 				int rv=0;
-				double rv2=0;
+				double rv2=min;
 				for (int z=0;z<this.ticks;z++)
 				{
 					rv+=div;

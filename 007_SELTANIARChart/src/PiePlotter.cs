@@ -348,9 +348,7 @@ namespace SELTANIA.RChart
                      bool together = true;
                 
                   if (m < serie.itemsTogether.size()) together = (bool)serie.itemsTogether.elementAt(m);
-                  // A slice that is not together clears the shared border field, so the border is
-                  // no longer drawn for this call or for later ones.
-                  if (!together) border = null;
+                  // A slice that is not together is drawn without the border.
 
 						int space2=0;
 						int space3=0;
@@ -414,7 +412,7 @@ namespace SELTANIA.RChart
 							}
 						}
 
-						if (border!=null && r==2){						
+						if (border!=null && together && r==2){						
 							border.drawArc(g,posLeft+x,	poxTop+h,dimPie,depthPie,(int)rangleini[m],(int)rangle[m]);
 							if (effect3D){
 								border.drawArc(g,posLeft+x,	poxTop+h+(depth-1),dimPie,depthPie,0,180);

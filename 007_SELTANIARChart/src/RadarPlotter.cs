@@ -131,7 +131,7 @@ namespace SELTANIA.RChart{
                         // at the spoke.
                         int r =(int)(a*1.1/2.0);    
                         int hp=0;
-                            if(angle>120 && angle <240)
+                            if(angle>120 && angle <240 && this.factorNames!=null && this.factorNames.GetLength(0)>i)
                                 hp = (int)(g.MeasureString(factorNames[i], factorFont).Width);
                         
 						double radians = angle * (3.1415 / 180.0);
@@ -143,7 +143,7 @@ namespace SELTANIA.RChart{
                         int ty = (int)(Y * r);
                         
                         tx *= -1;
-                        if(this.factorNames.GetLength(0)>i)
+                        if(this.factorNames!=null && this.factorNames.GetLength(0)>i)
                             if(this.factorNames[i].IndexOf("@")>=0){
                                 ChartLabel l1=new	ChartLabel(this.factorNames[i], ""	,false,false);
                                 l1.defaultColor=this.factorColor;
@@ -264,7 +264,7 @@ namespace SELTANIA.RChart{
 				int interval = 100 / this.ticks;
 				double intervalV = (f2-f1) / this.ticks;
 				int factorHeight=0;
-				double fs=0;
+				double fs=f1;
 				for(int t=0; t<this.ticks; t++){
 					factorHeight += interval;
 					fs+=intervalV;

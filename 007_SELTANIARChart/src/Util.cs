@@ -155,9 +155,9 @@ namespace SELTANIA.RChart
 			// One vertex per degree of sweep. r2 is the sweep, not the end angle.
 			int	steps=r2;
 			if (steps<0) steps=steps * -1;
-			// Integer division: the step is r2/(|r2|-1), for example 90/89 = 1. A sweep of 1 or -1
-			// divides by zero, and 0 gives -0 before the negative-sized array is created.
-			double	step=r2/(steps-1);
+			// The step is r2/(|r2|-1) degrees, for example 90/89. A sweep of 1 or -1 gives an
+			// infinite step and no vertex between the two ends.
+			double	step=(double)r2/(steps-1);
 			double angle=0.017452777777777778*r1;
 			double angley=Math.Sin(angle);
 			double anglex=Math.Cos(angle);			
