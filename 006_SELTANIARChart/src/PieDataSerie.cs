@@ -54,9 +54,9 @@ namespace SELTANIA.RChart
 			yData.addElement(y);
 			total+=y.getDouble();
 			Styles.addElement(s);
-			// This overload adds no label entry, so itemsLabel falls out of step with yData if the
-			// two overloads are mixed.
+			// This overload adds an empty label, so itemsLabel stays in step with yData.
 			itemsTogether.addElement(true);
+			itemsLabel.addElement("");
 		}
 
 		public void addPieData(RValue y, FillStyle s,bool keepTogether, string label) 

@@ -86,7 +86,7 @@ namespace SELTANIA.RChart {
 					Rectangle r2 = (Rectangle) lblPositions.elementAt(i);
 					if (inRectangle(r2, r)) {
 						r = new Rectangle(r.Left, r2.Top + r2.Height, cl.requiredWidth, cl.requiredHeight);
-						i = 0;
+						i = -1;
 					}
 				}
 				lblPositions.addElement(r);
@@ -103,7 +103,7 @@ namespace SELTANIA.RChart {
 					Rectangle r2 = (Rectangle) lblPositions.elementAt(i);
 					if (inRectangle(r2, r)) {
 						r = new Rectangle(r.X, r2.Y + r2.Height, w, lines);
-						i = 0;
+						i = -1;
 					}
 				}
 				lblPositions.addElement(r);

@@ -59,8 +59,7 @@ namespace SELTANIA.RChart
 		}		
 		
 		/// <summary>
-		/// This overload adds no label, so itemsLabel falls behind yData if it is mixed with the
-		/// labelled overload.
+		/// This overload adds an empty label, so itemsLabel stays aligned with yData.
 		/// </summary>
 		public void addPieData(RValue y, FillStyle s){
 		
@@ -69,6 +68,7 @@ namespace SELTANIA.RChart
 			total += y.getDouble();
 			Styles.addElement(s);
 			itemsTogether.addElement(true);
+			itemsLabel.addElement("");
 		}
 		
 		public void addPieData(RValue y, FillStyle s, bool keepTogether, string label){

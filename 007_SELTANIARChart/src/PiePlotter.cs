@@ -111,7 +111,7 @@ namespace SELTANIA.RChart
 						r=new Rectangle(r.Left,pos.Top+pos.Height,l.requiredWidth,l.requiredHeight);	
 						// Every placed rectangle is checked again after a move, because the new
 						// position can overlap one that was already passed.
-						i=0;
+						i=-1;
 					}
 				}
 				lblPositions.addElement(r);
@@ -133,7 +133,7 @@ namespace SELTANIA.RChart
 				pos=(Rectangle)lblPositions.elementAt(i);
 				if (inRectangle(pos,r)){
 					r=new Rectangle(r.X,pos.Y+pos.Height,rWidth,width);	
-					i=0;
+					i=-1;
 				}
 			}
 			lblPositions.addElement(r);
