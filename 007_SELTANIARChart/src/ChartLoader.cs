@@ -616,7 +616,7 @@ namespace SELTANIA.RChart
 
 			if (c.ToUpper().CompareTo("DARKTURQUOISE")==0)
 			{
-				color = Util.FromArgb(alpha,0,206,1);
+				color = Util.FromArgb(alpha,0,206,209);
 				isNamed=true;
 			}
 
@@ -1389,7 +1389,8 @@ namespace SELTANIA.RChart
 			}
 
 			// The X and Y axes are on unless set to false. The line and bar plotters use their
-			// scales, so turning one off leaves those plotters without a scale.
+			// scales; with one turned off they get a scale of their own, and the chart then paints
+			// the missing axis message.
 			bool haveXaxis = getboolParam("XAXIS",true), haveYaxis = getboolParam("YAXIS",true);
 			bool haveY2axis = getboolParam("Y2AXIS",false);
 
@@ -1463,8 +1464,8 @@ namespace SELTANIA.RChart
 						else
 							linePlot = new CurvePlotter();
 
-						linePlot.XScale = xAxis.scale;
-						linePlot.YScale = yAxis.scale;
+						linePlot.XScale = (xAxis!=null) ? xAxis.scale : new Scale();
+						linePlot.YScale = (yAxis!=null) ? yAxis.scale : new Scale();
 						if (y2Axis!=null)
 							linePlot.Y2Scale = y2Axis.scale;
 						linePlot.fixedLimits = 
@@ -1654,8 +1655,8 @@ namespace SELTANIA.RChart
 					{
 						linePlot3D = new LinePlotter3D();
 
-						linePlot3D.XScale = xAxis.scale;
-						linePlot3D.YScale = yAxis.scale;
+						linePlot3D.XScale = (xAxis!=null) ? xAxis.scale : new Scale();
+						linePlot3D.YScale = (yAxis!=null) ? yAxis.scale : new Scale();
 						if (y2Axis!=null)
 							linePlot3D.Y2Scale = y2Axis.scale;
 						linePlot3D.fixedLimits = 
@@ -1853,8 +1854,8 @@ namespace SELTANIA.RChart
 					if (barPlot3D==null) // Creating plotter
 					{
 						barPlot3D = new BarPlotter3D();
-						barPlot3D.XScale = xAxis.scale;
-						barPlot3D.YScale = yAxis.scale;
+						barPlot3D.XScale = (xAxis!=null) ? xAxis.scale : new Scale();
+						barPlot3D.YScale = (yAxis!=null) ? yAxis.scale : new Scale();
 						if (y2Axis!=null)
 							barPlot3D.Y2Scale = y2Axis.scale;
 						barPlot3D.barAtAxis = getboolParam("BARCHART_BAR_AT_AXIS",false);
@@ -1941,8 +1942,8 @@ namespace SELTANIA.RChart
 					if (barPlot==null) // Creating plotter
 					{
 						barPlot = new BarPlotter();
-						barPlot.XScale = xAxis.scale;
-						barPlot.YScale = yAxis.scale;
+						barPlot.XScale = (xAxis!=null) ? xAxis.scale : new Scale();
+						barPlot.YScale = (yAxis!=null) ? yAxis.scale : new Scale();
 						if (y2Axis!=null)
 							barPlot.Y2Scale = y2Axis.scale;
 						barPlot.barAtAxis = getboolParam("BARCHART_BAR_AT_AXIS",false);
