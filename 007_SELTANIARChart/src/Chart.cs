@@ -151,6 +151,7 @@ namespace SELTANIA.RChart
 			removeNotes();
 			chartHotAreas.removeAllElements();
 			floatingObjects.removeAllElements();
+			stackedAxisSizes.Clear();
 			
 			// Plotter 0 is the master plotter: later plotters copy its scales, and the layout code
 			// positions only this one directly.
@@ -401,6 +402,10 @@ namespace SELTANIA.RChart
             return axis.getAdditionalAxisCount();
         }
 
+        // Size of each stacked axis before its last split (width, height, visible size), then
+        // the size that split left it with.
+        private System.Collections.Hashtable stackedAxisSizes = new System.Collections.Hashtable();
+
         private void setPositionStackedAxis(Axis axis)
         {
             if (axis == null) return;
@@ -409,6 +414,17 @@ namespace SELTANIA.RChart
             int aac = axis.getAdditionalAxisCount() + 1;
             if (!axis.stackAdditionalAxis) return;
             if (aac <= 1) return;
+            // The split overwrites the axis size. Without autoSize nothing lays the axis out
+            // again, so an axis still at the size the last split left gets back its full size
+            // before it is split again.
+            int[] last = (int[]) stackedAxisSizes[axis];
+            if (!autoSize && last != null && axis.width == last[3] && axis.height == last[4] && axis.visibleSize == last[5])
+            {
+                axis.width = last[0];
+                axis.height = last[1];
+                axis.visibleSize = last[2];
+            }
+            int[] full = { axis.width, axis.height, axis.visibleSize };
             if (axis.orientation == Axis.VERTICAL)
             {
                 int t = axis.y;
@@ -473,6 +489,7 @@ namespace SELTANIA.RChart
                     i += l;
                 }
             }
+            stackedAxisSizes[axis] = new int[] { full[0], full[1], full[2], axis.width, axis.height, axis.visibleSize };
         }
 		
 		/// <summary> Executes the auto layout: top mode.
@@ -908,6 +925,9 @@ namespace SELTANIA.RChart
 		/// <summary> Swap buffers..
 		/// 
 		/// </summary>
+		// Synchronized on the chart, like the updater's rebuild, so a paint never reads a chart
+		// that is half rebuilt.
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public void  paint(System.Drawing.Graphics pg)
 		{
 			// Hot areas and floating objects are rebuilt while drawing, so the lists from the
@@ -982,7 +1002,12 @@ namespace SELTANIA.RChart
 			{
 				if (doubleBuffering)
 					if (repaintAll || finalImage == null)
+					{
+						// The bitmap of the previous paint is freed before it is replaced.
+						if (finalImage != null)
+							finalImage.Dispose();
 						finalImage = new System.Drawing.Bitmap(width, height);
+					}
 			}
 			catch (System.Exception e)
 			{
@@ -997,10 +1022,18 @@ namespace SELTANIA.RChart
 			if (withScroll)
 			{
 				if (repaintAll || chartImage == null)
+				{
+					if (chartImage != null)
+						chartImage.Dispose();
 					chartImage = new System.Drawing.Bitmap(virtualWidth, virtualHeight);
+				}
 				g1 = System.Drawing.Graphics.FromImage(chartImage);
 				if (repaintAll || backTmpImage == null)
+				{
+					if (backTmpImage != null)
+						backTmpImage.Dispose();
 					backTmpImage = new System.Drawing.Bitmap(virtualWidth, virtualHeight);
+				}
 				g2 = System.Drawing.Graphics.FromImage(backTmpImage);
 			}
 			
@@ -1205,6 +1238,13 @@ namespace SELTANIA.RChart
 				// avoids flicker.
 				pg.DrawImage(finalImage, 0, 0, new Rectangle(0, 0, width, height), GraphicsUnit.Pixel);
 			}
+			// The Graphics made above for the buffers are freed; pg belongs to the caller.
+			if (g != pg)
+				g.Dispose();
+			if (g1 != g)
+				g1.Dispose();
+			if (g2 != g)
+				g2.Dispose();
 			// don't repaint all
 			repaintAll = false;
 		}
@@ -1284,9 +1324,9 @@ namespace SELTANIA.RChart
 			}
 			else if (showPosition)
 			{
-				// The position box is shown only while the cursor is strictly inside both axis
-				// scale ranges.
-				if (currentX > 0 && currentY > 0 && currentX < XAxis.scale.screenMax && currentX > XAxis.scale.screenMin && currentY < YAxis.scale.screenMax && currentY > YAxis.scale.screenMin)
+				// The position box is shown only on a chart with both axes, while the cursor is
+				// strictly inside both axis scale ranges.
+				if (XAxis != null && YAxis != null && currentX > 0 && currentY > 0 && currentX < XAxis.scale.screenMax && currentX > XAxis.scale.screenMin && currentY < YAxis.scale.screenMax && currentY > YAxis.scale.screenMin)
 				{
 					System.String xLabel = "" + currentValueY;
 					System.String f = YAxis.scaleLabelFormat;
@@ -1297,7 +1337,7 @@ namespace SELTANIA.RChart
 						{
 							xLabel = currentValueY.ToString(f);
 						}
-					System.String text = "" + ((int) currentValueY);
+					System.String text = xLabel;
 					int height = (int) g.MeasureString("X", tipFont).Height + 4;
 					int width = (int) g.MeasureString(text, tipFont).Width + 4;
 					g.FillRectangle(new SolidBrush(tipColor), new Rectangle(currentX, currentY - height, width, height));
@@ -1331,6 +1371,8 @@ namespace SELTANIA.RChart
 		/// <summary> Mouse move on the chart..
 		/// 
 		/// </summary>
+		// Synchronized on the chart, like paint, against the updater's rebuild.
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public void  mouseMoved(int eX, int eY)
 		{
 			if (Plotters[0] == null)
@@ -1465,7 +1507,9 @@ namespace SELTANIA.RChart
             {
                 // Each cycle sleeps msecs, checks stop again so no reload happens after stopping,
                 // then fires before and after update around an optional reload and rebuild. Errors
-                // are logged and the loop keeps going.
+                // are logged and the loop keeps going. The reload and rebuild hold the chart's
+                // lock, which paint and mouseMoved take too; the events are fired outside it, so a
+                // listener that repaints from this thread does not wait on a paint that waits on it.
                 while (!stop)
                 {
                     try
@@ -1481,10 +1525,13 @@ namespace SELTANIA.RChart
                     try
                     {
                         chart.triggerEvent(Chart.EVENT_BEFORE_UPDATE);
-                        if (chart.reloadFrom.Length > 0)
-                            chart.loader.loadFromFile(chart.reloadFrom, false);
-                        if (chart.autoRebuild)
-                            chart.loader.build(chart, false, false);
+                        lock (chart)
+                        {
+                            if (chart.reloadFrom.Length > 0)
+                                chart.loader.loadFromFile(chart.reloadFrom, false);
+                            if (chart.autoRebuild)
+                                chart.loader.build(chart, false, false);
+                        }
                         chart.triggerEvent(Chart.EVENT_AFTER_UPDATE);
                     }
                     catch (System.Exception e)
