@@ -162,6 +162,7 @@ namespace SELTANIA.RChart
 			removeNotes();
 			chartHotAreas.removeAllElements();
 			floatingObjects.removeAllElements();
+			stackedAxisSizes.Clear();
 
 			Plotters[0] = p;
 			XAxis = X;
@@ -378,6 +379,17 @@ namespace SELTANIA.RChart
 			// computed by AutoSize stays as it is.
 			if (axis.stackAdditionalAxis && countAxis > 1)
 			{
+				// The split overwrites the axis size. Without autoSize nothing lays the axis out
+				// again, so an axis still at the size the last split left gets back its full size
+				// before it is split again.
+				int[] last = (int[]) stackedAxisSizes[axis];
+				if (!autoSize && last != null && axis.width == last[3] && axis.height == last[4] && axis.visibleSize == last[5])
+				{
+					axis.width = last[0];
+					axis.height = last[1];
+					axis.visibleSize = last[2];
+				}
+				int[] full = { axis.width, axis.height, axis.visibleSize };
 
 				if (axis.orientation == Axis.VERTICAL)
 				{
@@ -445,8 +457,13 @@ namespace SELTANIA.RChart
 						screenMin += screenWidth;
 					}
 				}
+				stackedAxisSizes[axis] = new int[] { full[0], full[1], full[2], axis.width, axis.height, axis.visibleSize };
 			}
 		}
+
+		// Size of each stacked axis before its last split (width, height, visible size), then
+		// the size that split left it with.
+		private System.Collections.Hashtable stackedAxisSizes = new System.Collections.Hashtable();
 
 		/// <summary>
 		/// Layout with the legend in a band between the title and the plot area. The plot starts
@@ -849,6 +866,9 @@ namespace SELTANIA.RChart
 		/// </summary>
 		/// <param name="pg">Graphics surface to receive the graphic output
 		/// </param>
+		// Synchronized on the chart, like the updater's rebuild, so a paint never reads a chart
+		// that is half rebuilt.
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public void  paint(System.Drawing.Graphics pg)
 		{
 			// Hot areas and floating objects are rebuilt during each paint, so mouse hit tests use
@@ -927,7 +947,12 @@ namespace SELTANIA.RChart
 						// The double buffer is recreated only on a full repaint. Otherwise the
 						// previous frame's bitmap is drawn over again.
 						if ((repaintAll || finalImage == null))
+						{
+							// The bitmap of the previous paint is freed before it is replaced.
+							if (finalImage != null)
+								finalImage.Dispose();
 							finalImage = new System.Drawing.Bitmap(width, height);
+						}
 					}
 				}
 				catch (System.Exception e)
@@ -952,6 +977,8 @@ namespace SELTANIA.RChart
 
                     if (repaintAll || chartImage == null)
                     {
+                        if (chartImage != null)
+                            chartImage.Dispose();
                         chartImage = new Bitmap(virtualWidth, virtualHeight);
                     }
 
@@ -961,6 +988,8 @@ namespace SELTANIA.RChart
 
 					if (repaintAll || backTmpImage == null)
                     {
+                        if (backTmpImage != null)
+                            backTmpImage.Dispose();
                         backTmpImage = new Bitmap(virtualWidth, virtualHeight);
                     }
 
@@ -1045,7 +1074,7 @@ namespace SELTANIA.RChart
 						maxx = XAxis.width;
 					if (YAxis != null)
 						maxy = YAxis.height;
-					Plotters[0].plotBackground(tmpGraphic, maxx, maxy, offsetX, offsetY);
+					Plotters[0].plotBackground(tmpGraphicImage, maxx, maxy, offsetX, offsetY);
 				}
 
 				
@@ -1076,17 +1105,17 @@ namespace SELTANIA.RChart
 						Y2Axis.offset = offsetY;
 
 					if (XAxis != null)
-						XAxis.drawGridBackground(tmpGraphic, YAxis);
+						XAxis.drawGridBackground(tmpGraphicImage, YAxis);
 					if (YAxis != null)
-						YAxis.drawGridBackground(tmpGraphic, XAxis);
+						YAxis.drawGridBackground(tmpGraphicImage, XAxis);
 					if (Y2Axis != null)
-						Y2Axis.drawGridBackground(tmpGraphic, XAxis);
+						Y2Axis.drawGridBackground(tmpGraphicImage, XAxis);
 					if (XAxis != null)
-						XAxis.drawBackground(tmpGraphic, YAxis);
+						XAxis.drawBackground(tmpGraphicImage, YAxis);
 					if (YAxis != null)
-						YAxis.drawBackground(tmpGraphic, XAxis);
+						YAxis.drawBackground(tmpGraphicImage, XAxis);
 					if (Y2Axis != null)
-						Y2Axis.drawBackground(tmpGraphic, XAxis);
+						Y2Axis.drawBackground(tmpGraphicImage, XAxis);
 				}
 
 				paintTargetZones(tmpGraphicImageFinal);
@@ -1127,7 +1156,7 @@ namespace SELTANIA.RChart
 					for (int i = 0; i < PlottersCount; i++)
 					{
 						Plotters[i].chart = this;
-						Plotters[i].plot(tmpGraphic);
+						Plotters[i].plot(tmpGraphicImage);
 					}
 				}
 
@@ -1177,6 +1206,13 @@ namespace SELTANIA.RChart
 				
 				if (finalImage != null)
 					pg.DrawImage(finalImage, 0, 0, width, height);
+				// The Graphics made above for the buffers are freed; pg belongs to the caller.
+				if (tmpGraphicImageFinal != pg)
+					tmpGraphicImageFinal.Dispose();
+				if (tmpGraphicImage != tmpGraphicImageFinal)
+					tmpGraphicImage.Dispose();
+				if (tmpGraphic != tmpGraphicImageFinal)
+					tmpGraphic.Dispose();
 
 				// Cleared last so the next paint reuses the cached bitmaps unless something sets
 				// it again.
@@ -1256,7 +1292,7 @@ namespace SELTANIA.RChart
 						g.DrawString(tips[i], tipFont, new System.Drawing.SolidBrush(tipFontColor), currentX + 2, currentY + 2 - tipy * (tips.GetLength(0) - i));
 				}
 			}
-			else if (showPosition && currentX > 0 && currentY > 0 && currentX < XAxis.scale.screenMax && currentX > XAxis.scale.screenMin && currentY < YAxis.scale.screenMax && currentY > YAxis.scale.screenMin)
+			else if (showPosition && XAxis != null && YAxis != null && currentX > 0 && currentY > 0 && currentX < XAxis.scale.screenMax && currentX > XAxis.scale.screenMin && currentY < YAxis.scale.screenMax && currentY > YAxis.scale.screenMin)
 			{
 				string stringy = "" + currentValueY;
 				string stringyFormat = YAxis.scaleLabelFormat;
@@ -1265,7 +1301,7 @@ namespace SELTANIA.RChart
 				if (YAxis != null && stringyFormat.Length > 0)
                     stringy = currentValueY.ToString(stringyFormat);
 
-				string stringy2 = ""+ (int) currentValueY;
+				string stringy2 = stringy;
 
 				int tipy = (int) (g.MeasureString("X", tipFont).Height) + 4;
 				int tipx =  (int) g.MeasureString(stringy2, tipFont).Width + 4;
@@ -1312,6 +1348,8 @@ namespace SELTANIA.RChart
 		/// </param>
 		/// <param name="eY">New mouse Y coord
 		/// </param>
+		// Synchronized on the chart, like paint, against the updater's rebuild.
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public void  mouseMoved(int eX, int eY)
 		{
 			if (Plotters[0] == null)
@@ -1451,7 +1489,10 @@ namespace SELTANIA.RChart
 			/// <summary>
 			/// Loop: sleep, check the stop flag, then reload and rebuild. loader must be set
 			/// whenever reloadFrom is non-empty or autoRebuild is true. An error in one cycle is
-			/// written to the console and the next cycle still runs.
+			/// written to the console and the next cycle still runs. The reload and rebuild hold
+			/// the chart's lock, which paint and mouseMoved take too; the events are fired outside
+			/// it, so a listener that repaints from this thread does not wait on a paint that waits
+			/// on it.
 			/// </summary>
 			public void  run()
 			{
@@ -1474,10 +1515,13 @@ namespace SELTANIA.RChart
 						try
 						{
 							chart.triggerEvent(Chart.EVENT_BEFORE_UPDATE);
-							if (chart.reloadFrom.Length > 0)
-								chart.loader.loadFromFile(chart.reloadFrom, false);
-							if (chart.autoRebuild)
-								chart.loader.build(chart, false, false);
+							lock (chart)
+							{
+								if (chart.reloadFrom.Length > 0)
+									chart.loader.loadFromFile(chart.reloadFrom, false);
+								if (chart.autoRebuild)
+									chart.loader.build(chart, false, false);
+							}
 							chart.triggerEvent(Chart.EVENT_AFTER_UPDATE);
 						}
 						catch (System.Exception e)
