@@ -128,6 +128,7 @@ namespace SELTANIA.RChart
             float int1 = getEllipseAngle(a1,w,h);
             float int2 = getEllipseAngle(a1+a2,w,h)-int1;
             g.DrawArc(pen,x,y,w,h,int1,int2);
+            pen.Dispose();
         }
         internal void drawPolygon(Graphics g,int[] x,int[] y,int c)
         {
@@ -167,13 +168,13 @@ namespace SELTANIA.RChart
             // Widths above 1 are drawn as extra 1-pixel passes, offset alternately to either side.
             // For n=4 the offsets are +1, -1, +2.
             int n = 1;
-            Pen p = new Pen(color,lWidth);
-            if (lineType == LINE_DASHED) p.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
-            if (lineType == LINE_DOTS) p.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
+            // The pen is solid: drawLineWithStyle already splits dashed and dotted lines into
+            // segments.
+            Pen p = new Pen(color);
             n = lWidth;
             if (n < 1) n = 1;
             g.DrawLine(p,x1,y1,x2,y2);
-            if (n == 1) { g.CompositingMode = o; return;}
+            if (n == 1) { g.CompositingMode = o; p.Dispose(); return;}
             if (n > 1)
             {
                 int inc1,inc2;
@@ -196,7 +197,7 @@ namespace SELTANIA.RChart
                     g.DrawLine(p,x1+(signo*inc1*c),y1+(signo*inc2*c),x2+(signo*inc1*c),y2+(signo*inc2*c));
                     signo *= -1;
                 }
-                g.CompositingMode = o; return;
+                g.CompositingMode = o; p.Dispose(); return;
             }
         }
         

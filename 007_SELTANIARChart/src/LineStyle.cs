@@ -100,6 +100,7 @@ namespace SELTANIA.RChart {
          float newEllipseAngle = getEllipseAngle(a1 + a2, w, h) - newAngle;
 
          Util.DrawArc(g, p, x, y, w, h, a1, a2);
+         p.Dispose();
       }
 
       /// <summary>
@@ -154,7 +155,7 @@ namespace SELTANIA.RChart {
          
          g.DrawLine(p, x1, y1, x2, y2);
 
-         if (limit == 1) return;
+         if (limit == 1) { p.Dispose(); return; }
 
          if (limit > 1)
          {
@@ -186,6 +187,7 @@ namespace SELTANIA.RChart {
                m = m * ( -1);
             }
          }
+         p.Dispose();
       }
 
       /// <summary>
@@ -201,6 +203,7 @@ namespace SELTANIA.RChart {
          if (lineType == LINE_NORMAL)
          {
             drawSimpleLine(g, x1, y1, x2, y2);
+            p.Dispose();
             return;
          }
 
@@ -254,6 +257,7 @@ namespace SELTANIA.RChart {
 
             k = k + line + space;
          }
+         p.Dispose();
       }
 
       /// <summary>
