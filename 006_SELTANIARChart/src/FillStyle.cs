@@ -43,8 +43,9 @@ namespace SELTANIA.RChart
 	  
 		public string toString()
 		{
-			// A gradient serialises as "from;until"; an alpha fill as "colour|alpha", e.g.
-			// "0x336699|128".
+			// A gradient serialises as "from;until" ("from;until;HORIZONTAL" for a horizontal
+			// one); an alpha fill as "colour|alpha", e.g. "0x336699|128".
+			if (gradientType == GRADIENT_HORIZONTAL) return colorToString(colorFrom)+";"+colorToString(colorUntil)+";HORIZONTAL";
 			if (gradientType != NO_GRADIENT) return colorToString(colorFrom)+";"+colorToString(colorUntil);
 			else if (alphaValue != 255) return colorToString(color)+"|"+alphaValue;
 			else return colorToString(color);

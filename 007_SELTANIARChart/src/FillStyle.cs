@@ -45,11 +45,13 @@ namespace SELTANIA.RChart
       }
 
       /// <summary>
-      /// Output forms are "from;until" for a gradient, "colour|alpha" when alpha is not 255, else
-      /// the bare colour; a gradient wins over alpha.
+      /// Output forms are "from;until" for a gradient ("from;until;HORIZONTAL" for a horizontal
+      /// one), "colour|alpha" when alpha is not 255, else the bare colour; a gradient wins over
+      /// alpha.
       /// </summary>
       public string toString()
       {
+         if (gradientType == GRADIENT_HORIZONTAL) return colorToString(colorFrom) + ";" + colorToString(colorUntil) + ";HORIZONTAL";
          if (gradientType != NO_GRADIENT) return colorToString(colorFrom) + ";" + colorToString(colorUntil);
          if (alphaValue != 255) return colorToString(color) + "|" + alphaValue;
          return colorToString(color);
