@@ -168,9 +168,9 @@ namespace SELTANIA.RChart
             // Widths above 1 are drawn as extra 1-pixel passes, offset alternately to either side.
             // For n=4 the offsets are +1, -1, +2.
             int n = 1;
-            // The pen is solid: drawLineWithStyle already splits dashed and dotted lines into
-            // segments.
             Pen p = new Pen(color);
+            if (lineType == LINE_DASHED) p.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
+            if (lineType == LINE_DOTS) p.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
             n = lWidth;
             if (n < 1) n = 1;
             g.DrawLine(p,x1,y1,x2,y2);

@@ -24,15 +24,6 @@ public class BarPlotterTests
 		return c;
 	}
 
-	static bool same(Bitmap a, Bitmap b)
-	{
-		for (int x = 0; x < a.Width; x++)
-			for (int y = 0; y < a.Height; y++)
-				if (a.GetPixel(x, y) != b.GetPixel(x, y))
-					return false;
-		return true;
-	}
-
 	[Fact]
 	public void serieOnAdditionalYAxisGrowsThatAxisScale()
 	{
@@ -65,7 +56,7 @@ public class BarPlotterTests
 		p.CopyTo(labelled, 0);
 		labelled[p.Length] = "SERIE_DATA_LABELS_1";
 		labelled[p.Length + 1] = "1.5|1.5";
-		Assert.True(same(ViewerTests.render(build(labelled)), shown));
+		Assert.True(ViewerTests.same(ViewerTests.render(build(labelled)), shown));
 	}
 
 	[Fact]

@@ -21,15 +21,6 @@ public class PieRadarTests
 		return c;
 	}
 
-	static bool same(Bitmap a, Bitmap b)
-	{
-		for (int x = 0; x < a.Width; x++)
-			for (int y = 0; y < a.Height; y++)
-				if (a.GetPixel(x, y) != b.GetPixel(x, y))
-					return false;
-		return true;
-	}
-
 	[Fact]
 	public void radarWithoutFactorNamesPaints()
 	{
@@ -62,7 +53,7 @@ public class PieRadarTests
 	public void radarGridLabelsStartFromTheFirstFactorMinimum()
 	{
 		// the same points; the ring reads 200 in both, not 100 when the first factor starts at 100
-		Assert.True(same(radarGrid("100|0|0", "150|50|50"), radarGrid("0|0|0", "100|50|50")));
+		Assert.True(ViewerTests.same(radarGrid("100|0|0", "150|50|50"), radarGrid("0|0|0", "100|50|50")));
 	}
 
 	[Fact]

@@ -90,7 +90,7 @@ public class ViewerTests
 		return bmp;
 	}
 
-	static bool same(Bitmap a, Bitmap b)
+	internal static bool same(Bitmap a, Bitmap b)
 	{
 		for (int x = 0; x < a.Width; x++)
 			for (int y = 0; y < a.Height; y++)
