@@ -1403,6 +1403,8 @@ namespace SELTANIA.RChart
 
 			if (haveY2axis)
 				y2Axis = loadAxisAndScale("Y2",Axis.VERTICAL);
+			Scale xScale = (xAxis!=null) ? xAxis.scale : new Scale();
+			Scale yScale = (yAxis!=null) ? yAxis.scale : new Scale();
 
 			Legend legend = new Legend();
 			
@@ -1464,8 +1466,8 @@ namespace SELTANIA.RChart
 						else
 							linePlot = new CurvePlotter();
 
-						linePlot.XScale = (xAxis!=null) ? xAxis.scale : new Scale();
-						linePlot.YScale = (yAxis!=null) ? yAxis.scale : new Scale();
+						linePlot.XScale = xScale;
+						linePlot.YScale = yScale;
 						if (y2Axis!=null)
 							linePlot.Y2Scale = y2Axis.scale;
 						linePlot.fixedLimits = 
@@ -1655,8 +1657,8 @@ namespace SELTANIA.RChart
 					{
 						linePlot3D = new LinePlotter3D();
 
-						linePlot3D.XScale = (xAxis!=null) ? xAxis.scale : new Scale();
-						linePlot3D.YScale = (yAxis!=null) ? yAxis.scale : new Scale();
+						linePlot3D.XScale = xScale;
+						linePlot3D.YScale = yScale;
 						if (y2Axis!=null)
 							linePlot3D.Y2Scale = y2Axis.scale;
 						linePlot3D.fixedLimits = 
@@ -1854,8 +1856,8 @@ namespace SELTANIA.RChart
 					if (barPlot3D==null) // Creating plotter
 					{
 						barPlot3D = new BarPlotter3D();
-						barPlot3D.XScale = (xAxis!=null) ? xAxis.scale : new Scale();
-						barPlot3D.YScale = (yAxis!=null) ? yAxis.scale : new Scale();
+						barPlot3D.XScale = xScale;
+						barPlot3D.YScale = yScale;
 						if (y2Axis!=null)
 							barPlot3D.Y2Scale = y2Axis.scale;
 						barPlot3D.barAtAxis = getboolParam("BARCHART_BAR_AT_AXIS",false);
@@ -1942,8 +1944,8 @@ namespace SELTANIA.RChart
 					if (barPlot==null) // Creating plotter
 					{
 						barPlot = new BarPlotter();
-						barPlot.XScale = (xAxis!=null) ? xAxis.scale : new Scale();
-						barPlot.YScale = (yAxis!=null) ? yAxis.scale : new Scale();
+						barPlot.XScale = xScale;
+						barPlot.YScale = yScale;
 						if (y2Axis!=null)
 							barPlot.Y2Scale = y2Axis.scale;
 						barPlot.barAtAxis = getboolParam("BARCHART_BAR_AT_AXIS",false);

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Linq;
 using SELTANIA.RChart;
 using Xunit;
 
@@ -15,20 +16,8 @@ public class AxisTests
 	/// </summary>
 	static Chart build(Bitmap bmp, params string[] p)
 	{
-		ChartLoader loader = new ChartLoader();
-		loader.setParameter("CHART_FILL", "WHITE");
-		loader.setParameter("XSCALE_MIN", "0");
-		loader.setParameter("YSCALE_MIN", "100");
-		loader.setParameter("YSCALE_MAX", "200");
-		loader.setParameter("SERIE_1", "A");
-		loader.setParameter("SERIE_DATA_1", "110|110|110");
-		loader.setParameter("SERIE_STYLE_1", "1|BLUE|LINE");
-		for (int i = 0; i < p.Length; i += 2)
-			loader.setParameter(p[i], p[i + 1]);
-		Chart c = loader.buildChart();
-		c.setSize(bmp.Width, bmp.Height);
-		c.paint(Graphics.FromImage(bmp));
-		return c;
+		return LinePlotterTests.build(bmp, new[] { "YSCALE_MIN", "100", "YSCALE_MAX", "200", "SERIE_1", "A",
+			"SERIE_DATA_1", "110|110|110", "SERIE_STYLE_1", "1|BLUE|LINE" }.Concat(p).ToArray());
 	}
 
 	/// <summary>

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Linq;
 using SELTANIA.RChart;
 using Xunit;
 
@@ -13,15 +14,7 @@ public class BarPlotterTests
 	/// </summary>
 	static Chart build(params string[] p)
 	{
-		ChartLoader loader = new ChartLoader();
-		loader.setParameter("CHART_FILL", "WHITE");
-		loader.setParameter("XSCALE_MIN", "0");
-		loader.setParameter("YSCALE_MIN", "0");
-		for (int i = 0; i < p.Length; i += 2)
-			loader.setParameter(p[i], p[i + 1]);
-		Chart c = loader.buildChart();
-		c.setSize(500, 400);
-		return c;
+		return ChartTests.build(500, 400, new[] { "CHART_FILL", "WHITE", "XSCALE_MIN", "0", "YSCALE_MIN", "0" }.Concat(p).ToArray());
 	}
 
 	[Fact]

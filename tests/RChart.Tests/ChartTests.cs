@@ -10,15 +10,15 @@ using Xunit;
 public class ChartTests
 {
 	/// <summary>
-	/// Builds a chart from the pairs key, value, value at 400 by 300.
+	/// Builds a chart of the given size from the pairs key, value, value.
 	/// </summary>
-	static Chart build(params string[] p)
+	internal static Chart build(int width, int height, params string[] p)
 	{
 		ChartLoader loader = new ChartLoader();
 		for (int i = 0; i < p.Length; i += 2)
 			loader.setParameter(p[i], p[i + 1]);
 		Chart c = loader.buildChart();
-		c.setSize(400, 300);
+		c.setSize(width, height);
 		return c;
 	}
 
@@ -48,7 +48,7 @@ public class ChartTests
 	[Fact]
 	public void lineSerieWithoutXAxisBuildsAndPaints()
 	{
-		Chart c = build("XAXIS", "FALSE", "SERIE_1", "A", "SERIE_DATA_1", "10|20|30");
+		Chart c = build(400, 300, "XAXIS", "FALSE", "SERIE_1", "A", "SERIE_DATA_1", "10|20|30");
 		Assert.Null(c.XAxis);
 		ViewerTests.render(c);
 	}
@@ -56,7 +56,7 @@ public class ChartTests
 	[Fact]
 	public void repaintDisposesTheBitmapsOfThePreviousPaint()
 	{
-		Chart c = build("SERIE_1", "A", "SERIE_DATA_1", "10|20|30", "CHART_FILL", "WHITE");
+		Chart c = build(400, 300, "SERIE_1", "A", "SERIE_DATA_1", "10|20|30", "CHART_FILL", "WHITE");
 		c.withScroll = true;
 		ViewerTests.render(c);
 		Image[] first = { buffer(c, "finalImage"), buffer(c, "chartImage"), buffer(c, "backTmpImage") };
@@ -69,7 +69,7 @@ public class ChartTests
 	[Fact]
 	public void positionOnPieChartPaintsUnderTheMouse()
 	{
-		Chart c = build("SERIE_1", "Pie", "SERIE_TYPE_1", "PIE", "SERIE_DATA_1", "10|20|30", "CHART_SHOW_POSITION", "TRUE");
+		Chart c = build(400, 300, "SERIE_1", "Pie", "SERIE_TYPE_1", "PIE", "SERIE_DATA_1", "10|20|30", "CHART_SHOW_POSITION", "TRUE");
 		Assert.Null(c.XAxis);
 		c.mouseMoved(150, 150);
 		ViewerTests.render(c);
@@ -78,7 +78,7 @@ public class ChartTests
 	[Fact]
 	public void stackedAxesKeepTheirSizeWithoutAutoSize()
 	{
-		Chart c = build("SERIE_1", "A", "SERIE_DATA_1", "10|20|30", "Y_1AXIS", "TRUE", "YAXIS_STACK_ADDITIONAL", "TRUE");
+		Chart c = build(400, 300, "SERIE_1", "A", "SERIE_DATA_1", "10|20|30", "Y_1AXIS", "TRUE", "YAXIS_STACK_ADDITIONAL", "TRUE");
 		ViewerTests.render(c);
 		int h = c.YAxis.height;
 		c.autoSize = false;

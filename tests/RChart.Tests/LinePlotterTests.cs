@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Linq;
 using SELTANIA.RChart;
 using Xunit;
 
@@ -16,15 +17,8 @@ public class LinePlotterTests
 	/// </summary>
 	internal static Chart build(Bitmap bmp, params string[] p)
 	{
-		ChartLoader loader = new ChartLoader();
-		loader.setParameter("CHART_FILL", "WHITE");
-		loader.setParameter("XSCALE_MIN", "0");
-		loader.setParameter("YSCALE_MIN", "0");
-		loader.setParameter("YSCALE_MAX", "40");
-		for (int i = 0; i < p.Length; i += 2)
-			loader.setParameter(p[i], p[i + 1]);
-		Chart c = loader.buildChart();
-		c.setSize(bmp.Width, bmp.Height);
+		Chart c = ChartTests.build(bmp.Width, bmp.Height,
+			new[] { "CHART_FILL", "WHITE", "XSCALE_MIN", "0", "YSCALE_MIN", "0", "YSCALE_MAX", "40" }.Concat(p).ToArray());
 		c.paint(Graphics.FromImage(bmp));
 		return c;
 	}

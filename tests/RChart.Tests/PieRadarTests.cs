@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Linq;
 using SELTANIA.RChart;
 using Xunit;
 
@@ -12,13 +13,7 @@ public class PieRadarTests
 	/// </summary>
 	static Chart build(params string[] p)
 	{
-		ChartLoader loader = new ChartLoader();
-		loader.setParameter("CHART_FILL", "WHITE");
-		for (int i = 0; i < p.Length; i += 2)
-			loader.setParameter(p[i], p[i + 1]);
-		Chart c = loader.buildChart();
-		c.setSize(300, 300);
-		return c;
+		return ChartTests.build(300, 300, new[] { "CHART_FILL", "WHITE" }.Concat(p).ToArray());
 	}
 
 	[Fact]
