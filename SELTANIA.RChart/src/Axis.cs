@@ -964,8 +964,7 @@ namespace SELTANIA.RChart
 							//if a format for the scale label is needed
 							if(this.scaleLabelFormat.Length>0)
 							{
-								double d=(double)prevValue;
-								tickV=d.ToString(this.scaleLabelFormat);
+								tickV=prevValue.ToString(this.scaleLabelFormat);
 							}
 							if(this.IntegerScale)
 							{
@@ -1006,7 +1005,7 @@ namespace SELTANIA.RChart
 								ti.defaultFont=this.DescFont;
 								ti.defaultColor=this.DescColor;
 							}
-							bool labelOK2=false;
+							bool labelDrawn=false;
 							//if rotating is set
 							//painting a horizontal axis
 							if(this.rotateLabels!=0 && orientation==HORIZONTAL)
@@ -1014,12 +1013,12 @@ namespace SELTANIA.RChart
 								{
 									int tickLen=(int)g.MeasureString(tickV,DescFont).Width;
 									if(!this.xscaleOnTop)
-										labelOK2=Util.drawRotatedText(g,DescFont,DescColor,tickV,this.rotateLabels,
+										labelDrawn=Util.drawRotatedText(g,DescFont,DescColor,tickV,this.rotateLabels,
 											tickCoord-this.offset,this.realPosition+bigTickPixels,
 											false);
 									else
 									{	
-										labelOK2=Util.drawRotatedText(g,DescFont,DescColor,tickV,this.rotateLabels,
+										labelDrawn=Util.drawRotatedText(g,DescFont,DescColor,tickV,this.rotateLabels,
 											tickCoord-this.offset,
 											this.realPosition-this.bigTickPixels-peerAxis.visibleSize-tickLen-2,
 											false);
@@ -1046,7 +1045,7 @@ namespace SELTANIA.RChart
 										// The rotated label is centred on the tick by half of its
 										// unrotated text width.
 										yPos=tickCoord-(int)(g.MeasureString(tickV,DescFont).Width/2);
-									labelOK2=Util.drawRotatedText(g,DescFont,DescColor,tickV,this.rotateLabels,
+									labelDrawn=Util.drawRotatedText(g,DescFont,DescColor,tickV,this.rotateLabels,
 										xPos,
 										yPos-offset,
 										false);
@@ -1054,10 +1053,10 @@ namespace SELTANIA.RChart
 										this.maxTickLabelLength=tickLen;
 								}
 							//all other labels that are not rotated
-							if(!labelOK2 && drawTick!=false && ti!=null)
+							if(!labelDrawn && drawTick!=false && ti!=null)
 							{
 								ti.initialize(g,this.chart);
-								labelOK2=true;
+								labelDrawn=true;
 								int twidth=ti.requiredWidth;
 								int theight=ti.requiredHeight;
 								//painting to a vertical axis
@@ -1106,7 +1105,7 @@ namespace SELTANIA.RChart
 										this.maxTickLabelLength=ti.getRotatedHeight();
 								}
 							}
-							if(!labelOK2 && drawTick)
+							if(!labelDrawn && drawTick)
 							{
 								//let's see if this label has to be splitted
 								string[] labelArray=this.splitText(tickV);

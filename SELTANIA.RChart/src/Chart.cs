@@ -1190,7 +1190,7 @@ namespace SELTANIA.RChart
 			
 			if (border != null)
 			{
-				border.drawRect(g, (int) (0), (int) (0), (int) (width - 1), (int) (height - 1));
+				border.drawRect(g, 0, 0, width - 1, height - 1);
 			}
 			
 			// chart scrolls..
@@ -1328,16 +1328,16 @@ namespace SELTANIA.RChart
 				// strictly inside both axis scale ranges.
 				if (XAxis != null && YAxis != null && currentX > 0 && currentY > 0 && currentX < XAxis.scale.screenMax && currentX > XAxis.scale.screenMin && currentY < YAxis.scale.screenMax && currentY > YAxis.scale.screenMin)
 				{
-					System.String xLabel = "" + currentValueY;
+					System.String yValueText = "" + currentValueY;
 					System.String f = YAxis.scaleLabelFormat;
 					if (f.Length == 0)
 						f = "#";
 					if (YAxis != null)
 						if (f.Length > 0)
 						{
-							xLabel = currentValueY.ToString(f);
+							yValueText = currentValueY.ToString(f);
 						}
-					System.String text = xLabel;
+					System.String text = yValueText;
 					int height = (int) g.MeasureString("X", tipFont).Height + 4;
 					int width = (int) g.MeasureString(text, tipFont).Width + 4;
 					g.FillRectangle(new SolidBrush(tipColor), new Rectangle(currentX, currentY - height, width, height));
@@ -1555,9 +1555,9 @@ namespace SELTANIA.RChart
 			// Every value written into the map is HTML-encoded, and coordinates are virtual-space
 			// hot area points.
 			System.String text = "<MAP NAME=\"" + System.Net.WebUtility.HtmlEncode(name) + "\" >";
-			// empty actually means "has content": it becomes true only when some area has a tip or
-			// a link, otherwise an empty string is returned.
-			bool empty = false;
+			// hasContent becomes true only when some area has a tip or a link; otherwise an empty string
+			// is returned.
+			bool hasContent = false;
 			Chart ch = this;
 			for (int i = 0; i < ch.Plotters.GetLength(0); i++)
 			{
@@ -1588,7 +1588,7 @@ namespace SELTANIA.RChart
 								// and the lines are joined.
 								tip = replaceStr(tip, "\\n", "");
 								if (tip.Length > 0)
-									empty = true;
+									hasContent = true;
 								text = text + " ALT=\"" + System.Net.WebUtility.HtmlEncode(tip) + "\"";
 								text = text + " TITLE=\"" + System.Net.WebUtility.HtmlEncode(tip) + "\"";
 							}
@@ -1600,7 +1600,7 @@ namespace SELTANIA.RChart
 							{
 								text = text + " HREF=\"" + System.Net.WebUtility.HtmlEncode(htmlLink) + "\"";
 								if (htmlLink.Length > 0)
-									empty = true;
+									hasContent = true;
 							}
 							if (htmlLinkTarget.Length > 0)
 								text = text + " TARGET=\"" + System.Net.WebUtility.HtmlEncode(htmlLinkTarget) + "\"";
@@ -1631,7 +1631,7 @@ namespace SELTANIA.RChart
 						tip = label.getTip();
 					tip = replaceStr(tip, "\\n", "");
 					if (tip.Length > 0)
-						empty = true;
+						hasContent = true;
 					text = text + " ALT=\"" + System.Net.WebUtility.HtmlEncode(tip) + "\"";
 					text = text + " TITLE=\"" + System.Net.WebUtility.HtmlEncode(tip) + "\"";
 				}
@@ -1642,7 +1642,7 @@ namespace SELTANIA.RChart
 				{
 					text = text + " HREF=\"" + System.Net.WebUtility.HtmlEncode(htmlLink) + "\"";
 					if (htmlLink.Length > 0)
-						empty = true;
+						hasContent = true;
 				}
 				if (htmlLinkTarget.Length > 0)
 					text = text + " TARGET=\"" + System.Net.WebUtility.HtmlEncode(htmlLinkTarget) + "\"";
@@ -1651,7 +1651,7 @@ namespace SELTANIA.RChart
 			}
 			
 			text = text + "</MAP>";
-			if (!empty)
+			if (!hasContent)
 				return "";
 			return text;
 		}

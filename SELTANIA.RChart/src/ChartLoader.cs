@@ -162,8 +162,7 @@ namespace SELTANIA.RChart
 				if (parValue.CompareTo("")==0) return System.DateTime.Now;
 				String dfrmt = "dd-MM-yyyy";
 				if (parValue.Length>10) dfrmt = "dd-MM-yyyy HH:mm:ss";                                                                  
-				System.DateTime dd = System.DateTime.ParseExact(parValue,dfrmt, new System.Globalization.CultureInfo("en-us", true));;
-				return dd;
+				return System.DateTime.ParseExact(parValue,dfrmt, new System.Globalization.CultureInfo("en-us", true));
 			}
 			catch (System.Exception e)
 			{ 
@@ -266,8 +265,7 @@ namespace SELTANIA.RChart
 					isNULL = true;
 					return def;
 				}
-				double d = Util.ToDouble(s);
-				return d;
+				return Util.ToDouble(s);
 			} 
 			catch (Exception e)
 			{
@@ -922,10 +920,8 @@ namespace SELTANIA.RChart
 				if (v[1].CompareTo("ITALIC")==0)
 					fontStyle|=System.Drawing.FontStyle.Italic;
 
-				System.Drawing.Font ff = new System.Drawing.Font(v[0],
+				return new System.Drawing.Font(v[0],
 							Convert.ToInt16(v[2]),fontStyle);
-
-				return ff;
 			}
 			catch (Exception e)
 			{
@@ -1214,8 +1210,7 @@ namespace SELTANIA.RChart
 			if (fs!=null)
 				axis.gridFillStyle = fs;
 
-			System.Drawing.Color descColor = convertColor(getstringParam(name+"AXIS_FONT_COLOR",""));
-			axis.DescColor = descColor;
+			axis.DescColor = convertColor(getstringParam(name+"AXIS_FONT_COLOR",""));
 
 			System.Drawing.Font font = convertFont(getstringParam(name+"AXIS_FONT",""));
 			if (font!=null)
@@ -2301,12 +2296,9 @@ namespace SELTANIA.RChart
 
 			if (backImage.CompareTo("")!=0)
 			{
-				System.Drawing.Image image=null;
-
 				try
 				{
-					image = Util.loadImage(backImage);
-					chart.backImage = image;
+					chart.backImage = Util.loadImage(backImage);
 				}
 				catch (Exception e)
 				{
@@ -2357,8 +2349,8 @@ namespace SELTANIA.RChart
 			int h=500;
 			try
 			{
-				w = (int)Convert.ToInt16(getstringParam("WIDTH","500"));
-				h = (int)Convert.ToInt16(getstringParam("HEIGHT","500"));
+				w = Convert.ToInt16(getstringParam("WIDTH","500"));
+				h = Convert.ToInt16(getstringParam("HEIGHT","500"));
 			}
 			catch (System.Exception e)
 			{
