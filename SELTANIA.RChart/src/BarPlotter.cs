@@ -60,7 +60,7 @@ namespace SELTANIA.RChart
          // serieSec becomes this series' index among the series sharing its sub-chart, and
          // numSerie counts them, so each bar gets its own slot in a group.
          int numSerie = 0;
-         int serie2 = serieSec;
+         int serieIndex = serieSec;
          for (int i = 0; i < Series.size(); i++)
          {
             DataSerie s2 = (DataSerie)Series.elementAt(i);
@@ -95,7 +95,7 @@ namespace SELTANIA.RChart
          else return;
          // The label positions are reset only on the first series, so later series can place
          // stacked labels above the earlier ones.
-         if (serie2 == 0)
+         if (serieIndex == 0)
             labelsPos = new int[s.getSize()];
          // wz is the pixel width of one unit on the category scale, i.e. the space for one group.
          wz = hScale.getScreenCoord(hScale.min + 1) - hScale.getScreenCoord(hScale.min);
@@ -149,7 +149,7 @@ namespace SELTANIA.RChart
             // the top of the stack from itself upward.
             if (cumulative && !cumulativeBackwardsCompatible)
             {
-               for (int j = serie2 + 1; j < Series.size(); j++)
+               for (int j = serieIndex + 1; j < Series.size(); j++)
                {
                   BarDataSerie s2 = (BarDataSerie)Series.elementAt(j);
                   if (inSameSubChart(s2, s) && s2.getSize() > i)
@@ -290,8 +290,8 @@ namespace SELTANIA.RChart
                      // just below in the same sub-chart.
                      if (labelsPos.GetLength(0) > i && cumulative)
                      {
-                        if (serie2 > 0)
-                           if (ypos - gl.requiredHeight < labelsPos[i] && inSameSubChart((DataSerie)Series.elementAt(serie2 - 1), s))
+                        if (serieIndex > 0)
+                           if (ypos - gl.requiredHeight < labelsPos[i] && inSameSubChart((DataSerie)Series.elementAt(serieIndex - 1), s))
                               ypos = labelsPos[i] - gl.requiredHeight;
                         if (r.Trim().Length > 0)
                            labelsPos[i] = ypos;

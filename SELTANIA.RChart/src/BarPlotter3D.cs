@@ -59,7 +59,7 @@ namespace SELTANIA.RChart
 			LineStyle border, border2;
 			LineStyle ls = new LineStyle(1,Color.Black,LineStyle.LINE_NORMAL);
 			LineStyle ls2 = new LineStyle(1,Color.White,LineStyle.LINE_NORMAL);
-			LineStyle ls3 = new LineStyle(1,Color.DarkGray,LineStyle.LINE_NORMAL);
+			LineStyle defaultBorder = new LineStyle(1,Color.DarkGray,LineStyle.LINE_NORMAL);
 			int numSeries = 0;
 			FillStyle thisStyle = null;
 			FillStyle sideStyle = null;
@@ -97,8 +97,8 @@ namespace SELTANIA.RChart
 		  
 			   // Pass 0 draws the blocks and rebuilds hot areas. Pass 1 draws only labels, so that
 			   // labels sit on top of every block.
-			   for(int pass = 0, loopEnd=nPoints, step = 1; pass<2; pass++) {
-				for(int i = 0, iEnd = loopEnd, iStep = step; i != iEnd; i += iStep) {   
+			   for(int pass = 0; pass<2; pass++) {
+				for(int i = 0; i != nPoints; i++) {   
 					double sumPos = 0.0;
 					double sumNeg = 0.0;
 					serieSec = -1;
@@ -190,8 +190,8 @@ namespace SELTANIA.RChart
 								Scale tmpYScale = getActiveYScale(ss);
 								int[] XsR = new int[4];
 								int[] YsR = new int[4];
-								int[] XsHot = new int[4];
-								int[] YsHot = new int[4];
+								int[] XsSorted = new int[4];
+								int[] YsSorted = new int[4];
 								int[] XsB = new int[4];
 								int[] YsB = new int[4];
 								int[] XsRB = new int[4];
@@ -359,7 +359,7 @@ namespace SELTANIA.RChart
 										barTopStyle.drawPolygon(g,XsRB,YsRB,4);
 									if(!cumulative || firstSerie || verticalBars)
 										barSideStyle.drawPolygon(g,XsB,YsB,4);
-									border = ls3;
+									border = defaultBorder;
 									border2 =  new LineStyle(1,Util.Brighter(thisStyle.color),LineStyle.LINE_NORMAL);
 									if(ss.border != null)
 										border = ss.border;
@@ -378,13 +378,13 @@ namespace SELTANIA.RChart
 									}
 									// Raised and lowered borders draw only the top and left edges
 									// of the front face, using the normalised corners.
-									sortCorners(XsR, YsR,XsHot, YsHot);
+									sortCorners(XsR, YsR,XsSorted, YsSorted);
 
 									if(ss.borderType == BarDataSerie.BORDER_LOWERED ||
 										ss.borderType == BarDataSerie.BORDER_RAISED	) {
 										if(border2 != null) {
-												border2.draw(g, XsHot[2]-1, YsHot[2], XsHot[3], YsHot[3]);
-												border2.draw(g, XsHot[3], YsHot[3], XsHot[0], YsHot[0]-1);
+												border2.draw(g, XsSorted[2]-1, YsSorted[2], XsSorted[3], YsSorted[3]);
+												border2.draw(g, XsSorted[3], YsSorted[3], XsSorted[0], YsSorted[0]-1);
 										}
 									}
 								}
@@ -392,25 +392,25 @@ namespace SELTANIA.RChart
 									//this code goes last to be drawn over the other things.
 									string ts;
 									int hOffset = 0;
-									double label = originalDataY;
+									double labelValue = originalDataY;
 									// The summed label adds the values at i of this series and of
 									// every series before it in Series that has a value at i.
 									if(summedLabels && cumulative) {
-										label = 0;
+										labelValue = 0;
 										for(int labelSerie = serieIndex; labelSerie >= 0; labelSerie--) {
 											if(((BarDataSerie)(Series.elementAt(labelSerie))).getSize() > i)
-												label += ((BarDataSerie)(Series.elementAt(labelSerie))).getElementY(i).getDouble();
+												labelValue += ((BarDataSerie)(Series.elementAt(labelSerie))).getElementY(i).getDouble();
 										}
 									}
 									if(verticalBars) { 
-										ts = ss.doubleToString(label);
-										string templ = ts;
+										ts = ss.doubleToString(labelValue);
+										string valueText = ts;
 										if(ss.labelTemplate.Length>0)
 											ts = ss.labelTemplate;
 										if(ss.dataLabels != null)
 											if(ss.dataLabels.GetLength(0)>i)
 												ts = ss.dataLabels[i];
-										ChartLabel l = new ChartLabel(ts,templ,false,false);
+										ChartLabel l = new ChartLabel(ts,valueText,false,false);
 										l.defaultFont = ss.valueFont;
 										l.defaultColor = ss.valueColor;
 										l.initialize(g, chart);
@@ -427,16 +427,16 @@ namespace SELTANIA.RChart
 										else
 											l.paint(g,valueOffAxis+thisBarOffset+hOffset, valueOnAxis+4	, -1,-1);
 									} else {
-										ts = ss.doubleToString(label);
+										ts = ss.doubleToString(labelValue);
 										hOffset = (int)(Math.Abs(barWidth) + (g.MeasureString(ts,ss.valueFont).Height))/2;
 
-										string templ = ts;
+										string valueText = ts;
 										if(ss.labelTemplate.Length>0)
 											ts = ss.labelTemplate;
 										if(ss.dataLabels != null)
 											if(ss.dataLabels.GetLength(0)>i)
 												ts = ss.dataLabels[i];
-										ChartLabel l = new ChartLabel(ts,templ,false,false);
+										ChartLabel l = new ChartLabel(ts,valueText,false,false);
 										l.defaultFont = ss.valueFont;
 										l.defaultColor = ss.valueColor;
 										l.initialize(g, chart);

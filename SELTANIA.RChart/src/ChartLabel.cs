@@ -145,7 +145,7 @@ namespace SELTANIA.RChart
 		protected void  preProcessTags(System.Drawing.Graphics g)
 		{
 			
-			Font cf1 = currentFont;
+			Font savedFont = currentFont;
 			
 			positionX = positionY = 0;
 			// Starting at 1 keeps the label from being 0 by 0 when there is no text and no size
@@ -186,7 +186,7 @@ namespace SELTANIA.RChart
 					}
 					if (objects[i].compareAtt(TagObject.ATT_OBJECT_NAME, TagObject.OBJ_BACKGROUND))
 					{
-						background = (FillStyle) ChartLoader.convertFillStyle(objects[i].getAttribute(TagObject.ATT_VALUE));
+						background = ChartLoader.convertFillStyle(objects[i].getAttribute(TagObject.ATT_VALUE));
 					}
 					if (objects[i].compareAtt(TagObject.ATT_OBJECT_NAME, TagObject.OBJ_BORDER))
 					{
@@ -213,11 +213,11 @@ namespace SELTANIA.RChart
 					}
 					if (objects[i].compareAtt(TagObject.ATT_OBJECT_NAME, TagObject.OBJ_CLICKINFO))
 					{
-						clickInfo = (System.String) objects[i].getAttribute(TagObject.ATT_VALUE);
+						clickInfo = objects[i].getAttribute(TagObject.ATT_VALUE);
 					}
 					if (objects[i].compareAtt(TagObject.ATT_OBJECT_NAME, TagObject.OBJ_TIP))
 					{
-						tip = (System.String) objects[i].getAttribute(TagObject.ATT_VALUE);
+						tip = objects[i].getAttribute(TagObject.ATT_VALUE);
 					}
 					if (objects[i].compareAtt(TagObject.ATT_OBJECT_NAME, TagObject.OBJ_POSITION))
 						if (objects[i].compareAtt("IGNORE", "TRUE"))
@@ -291,7 +291,7 @@ namespace SELTANIA.RChart
 				requiredHeight = h;
 			// Restores the font that was active before the scan, so render starts from the same
 			// state.
-			currentFont = cf1;
+			currentFont = savedFont;
 		}
 		
 		
@@ -353,13 +353,11 @@ namespace SELTANIA.RChart
 							str = new System.String[0];
 						if (str.GetLength(0) > 0)
 						{
-							int posx = calcX(str[0]);
-							anchorX = posx;
+							anchorX = calcX(str[0]);
 						}
 						if (str.GetLength(0) > 1)
 						{
-							int posy = calcY(str[1]);
-							anchorY = posy;
+							anchorY = calcY(str[1]);
 						}
 					}
 					if (objects[i].compareAtt(TagObject.ATT_OBJECT_NAME, TagObject.OBJ_SIZE) && !ignorePosition)
@@ -455,7 +453,7 @@ namespace SELTANIA.RChart
 			int posx0 = 0;
 			if (background != null)
 			{
-				System.Drawing.Color cf5 = currentColor;
+				System.Drawing.Color savedColor = currentColor;
 				
 				if (borderShape == BORDER_RECT)
 					background.draw(g, positionX, positionY, positionX + requiredWidth - 1, positionY + requiredHeight - 1);
@@ -474,7 +472,7 @@ namespace SELTANIA.RChart
 				if (borderShape == BORDER_OVAL)
 					background.drawArc(g, (int) (positionX - (requiredWidth * 0.1)), (int) (positionY - (requiredHeight * 0.1)), (int) (requiredWidth + (requiredWidth * 0.2) - 1), (int) (requiredHeight + (requiredHeight * 0.3) - 1), 0, 360);
 				
-				currentColor = cf5;
+				currentColor = savedColor;
 			}
 			
 			// Centering splits the free width, so with width 100, margin 2 and a line of 60, xpos
@@ -532,8 +530,7 @@ namespace SELTANIA.RChart
 					}
 					if (objects[i].compareAtt(TagObject.ATT_OBJECT_NAME, TagObject.OBJ_COLOR))
 					{
-						System.Drawing.Color cf6 = ChartLoader.convertColor(objects[i].getAttribute(TagObject.ATT_VALUE));
-						currentColor = cf6;
+						currentColor = ChartLoader.convertColor(objects[i].getAttribute(TagObject.ATT_VALUE));
 					}
 					if (objects[i].compareAtt(TagObject.ATT_OBJECT_NAME, TagObject.OBJ_IMAGE))
 					{

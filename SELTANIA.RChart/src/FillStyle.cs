@@ -62,13 +62,13 @@ namespace SELTANIA.RChart
       /// </summary>
       private string colorToString(Color c)
       {
-         string rgb = System.Convert.ToString(c.R, 16);
-         if (rgb.Length == 1) rgb = "0" + rgb;
-         string gb = System.Convert.ToString(c.G, 16);
-         if (gb.Length == 1) gb = "0" + gb;
+         string r = System.Convert.ToString(c.R, 16);
+         if (r.Length == 1) r = "0" + r;
+         string g = System.Convert.ToString(c.G, 16);
+         if (g.Length == 1) g = "0" + g;
          string b = System.Convert.ToString(c.B, 16);
          if (b.Length == 1) b = "0" + b;
-         return "0x" + rgb + gb + b;
+         return "0x" + r + g + b;
       }
 
       /// <summary>

@@ -57,13 +57,13 @@ namespace SELTANIA.RChart
 					else level = MinY;
 					double m = (Points[0,i]-Points[0,i-1])/(Points[1,i]-Points[1, i-1]);
 					double x =Points[0,i-1]+m*(level-Points[1,i-1]);
-					double y=Points[0,i];
+					double pointX=Points[0,i];
 					
 					// When the inside end's X is below the crossing X, it is emitted first so
 					// output stays ordered by X. Otherwise it follows the crossing point.
 					if (v1==0) {
-						if (y<x) {
-							newPoints[0,ii]=y;
+						if (pointX<x) {
+							newPoints[0,ii]=pointX;
 							newPoints[1,ii]=Points[1,i];
 							ii++;
 						}
@@ -72,8 +72,8 @@ namespace SELTANIA.RChart
 					newPoints[1,ii]=level;
 					ii++;
 					if (v1==0) {
-						if (y>=x) {
-							newPoints[0,ii]=y;
+						if (pointX>=x) {
+							newPoints[0,ii]=pointX;
 							newPoints[1,ii]=Points[1,i];
 							ii++;
 						}
@@ -109,12 +109,12 @@ namespace SELTANIA.RChart
 				v0=v1;
 			}
 			
-			double[,] newPoints1=new double[2,ii];
+			double[,] trimmed=new double[2,ii];
 			for(int i = 0; i<ii; i++){
-				newPoints1[0,i]=newPoints[0,i];
-				newPoints1[1,i]=newPoints[1,i];
+				trimmed[0,i]=newPoints[0,i];
+				trimmed[1,i]=newPoints[1,i];
 			}
-			return newPoints1;
+			return trimmed;
 			
 		}
 		
@@ -163,13 +163,13 @@ namespace SELTANIA.RChart
 			Scale yscale = getActiveYScale(s);
 			Scale xscale = getActiveXScale(s);
 			
-			double[,] screenPoints = new double[2,size];
+			double[,] valuePoints = new double[2,size];
 			bool[] nullPoint = new bool[size];
 			
 			for(int pass=0; pass<3; pass++){
-				// Clipping replaces screenPoints with an array of another length, so every pass
+				// Clipping replaces valuePoints with an array of another length, so every pass
 				// fills a new one.
-				screenPoints = new double[2,size];
+				valuePoints = new double[2,size];
 				
 				// Area fill. The polygon starts and ends on yscale.min at the first and last X,
 				// and missing Y values count as 0. It needs at least two points.
@@ -198,9 +198,8 @@ namespace SELTANIA.RChart
 						
 					int[,] points=new int[2,areaPoints.GetLength(1)];
 					for(int i=0; i<areaPoints.GetLength(1); i++){
-						int p=i;
-						points[0,p]=xscale.getScreenCoord(areaPoints[0,i])+startPoint;
-						points[1,p]=yscale.getScreenCoord(areaPoints[1,i])-startPoint;
+						points[0,i]=xscale.getScreenCoord(areaPoints[0,i])+startPoint;
+						points[1,i]=yscale.getScreenCoord(areaPoints[1,i])-startPoint;
 					}
 					
                     sideStyle.drawPolygon(g, points);
@@ -240,11 +239,10 @@ namespace SELTANIA.RChart
 					sy = yscale.getScreenCoord(y);
 				
 					
-					// Data values, not screen coordinates, are stored here so clipLines can work
-					// in value space before conversion.
+					// Data values are stored here so clipLines can work in value space before conversion.
 					if(serie.style != null && (pass==0 || pass==1)){
-						screenPoints[0,i] = x;
-						screenPoints[1,i] = y;
+						valuePoints[0,i] = x;
+						valuePoints[1,i] = y;
 					}
 				
 					if (serie.drawPoint && pass==1 && !noValue)
@@ -301,22 +299,22 @@ namespace SELTANIA.RChart
                     // no longer line up. That is why gaps are only honoured when fixedLimits is
                     // off.
                     if(this.fixedLimits )
-                        screenPoints= clipLines(screenPoints,yscale.max,yscale.min);
-                    int[,] points=new int[2,screenPoints.GetLength(1)];
+                        valuePoints= clipLines(valuePoints,yscale.max,yscale.min);
+                    int[,] points=new int[2,valuePoints.GetLength(1)];
 
-                    for(int i=0; i<screenPoints.GetLength(1); i++){
+                    for(int i=0; i<valuePoints.GetLength(1); i++){
                         noValue=false;
                         if(!this.fixedLimits )
                             if(nullPoint[i])
                                 noValue=true;
 
                             if(!noValue){
-                                points[0,i]=xscale.getScreenCoord(screenPoints[0,i]);
-                                points[1,i]=yscale.getScreenCoord(screenPoints[1,i]);
+                                points[0,i]=xscale.getScreenCoord(valuePoints[0,i]);
+                                points[1,i]=yscale.getScreenCoord(valuePoints[1,i]);
                             }
 
                     }
-                    for(int i=1; i<screenPoints.GetLength(1); i++){
+                    for(int i=1; i<valuePoints.GetLength(1); i++){
                         noValue=false;
                         if(!this.fixedLimits )
                             if(nullPoint[i] || nullPoint[i-1])
@@ -326,9 +324,9 @@ namespace SELTANIA.RChart
                                 bool draw=true;
                                 // Segments that run along a clipped limit are skipped, so the band
                                 // edge does not show as a drawn ribbon.
-                                if(this.fixedLimits && screenPoints[1,i-1]==yscale.max && screenPoints[1,i]==yscale.max)
+                                if(this.fixedLimits && valuePoints[1,i-1]==yscale.max && valuePoints[1,i]==yscale.max)
                                     draw=false;
-                                if(this.fixedLimits && screenPoints[1,i-1]==yscale.min && screenPoints[1,i]==yscale.min)
+                                if(this.fixedLimits && valuePoints[1,i-1]==yscale.min && valuePoints[1,i]==yscale.min)
                                     draw=false;
                                 if(draw){
                                     int[] xS=new int[4];
@@ -342,7 +340,7 @@ namespace SELTANIA.RChart
                                     xS[2]=points[0,i]+startPoint+depth;
                                     yS[2]=points[1,i]-startPoint-depth;
                                     lStyle = bottomStyle;
-                                    bool horizont = false;
+                                    bool steep = false;
                                     // The slope is measured on screen. A rising segment steeper
                                     // than 45 degrees gets the side colour and no left edge line.
                                     // A vertical segment divides by zero, giving infinity, and is
@@ -351,7 +349,7 @@ namespace SELTANIA.RChart
                                     if(yS[0]>=yS[1])
                                         if(d>1){
                                             lStyle = sideStyle;
-                                            horizont=true;
+                                            steep=true;
                                         }
                                     if(pass == 0)
                                         lStyle.drawPolygon(g,xS,yS,4);
@@ -360,7 +358,7 @@ namespace SELTANIA.RChart
                                         b.draw(g, xS[2],yS[2],xS[3],yS[3]);
                                     if(pass == 1){
                                         b.draw(g, xS[0],yS[0],xS[1],yS[1]);
-                                        if(!horizont)
+                                        if(!steep)
                                             b.draw(g, xS[3],yS[3],xS[0],yS[0]);
                                     }
 

@@ -221,39 +221,37 @@ namespace SELTANIA.RChart {
          if (dy == 0 && dx == 0) return;
 
          double len = Math.Sqrt(dy * dy + dx * dx);
-         // Each dash's x offset comes from sina and its y offset from cosa, as dx / len and dy /
-         // len.
-         double sina = dx / len;
-         double cosa = dy / len;
+         double cosa = dx / len;
+         double sina = dy / len;
          int signx = 1;
          int signy = 1;
          if (x2 < x1) signx = -1;
          if (y2 < y1) signy = -1;
 
 
-         int ycad = 0; int xcad = 0;
-         int ycad2 = 0; int xcad2 = 0;
+         int xcad = 0; int ycad = 0;
+         int xcad2 = 0; int ycad2 = 0;
          int k = 0;
          while (true)
          {
-            xcad2 = (int)(cosa * (k + line)) * signy;
-            ycad2 = (int)(sina * (k + line)) * signx;
-            xcad = (int)(cosa * (k)) * signy;
-            ycad = (int)(sina * (k)) * signx;
+            ycad2 = (int)(sina * (k + line)) * signy;
+            xcad2 = (int)(cosa * (k + line)) * signx;
+            ycad = (int)(sina * (k)) * signy;
+            xcad = (int)(cosa * (k)) * signx;
 
             // The loop stops once a dash would start past either end of the line.
-            if (dx < Math.Abs(ycad)) break;
-            if (dy < Math.Abs(xcad)) break;
+            if (dx < Math.Abs(xcad)) break;
+            if (dy < Math.Abs(ycad)) break;
 
             // The last dash is clamped so it never passes the end point.
-            if (dx < Math.Abs(ycad2)) ycad2 = dx * signx;
-            if (dy < Math.Abs(xcad2)) xcad2 = dy * signy;
+            if (dx < Math.Abs(xcad2)) xcad2 = dx * signx;
+            if (dy < Math.Abs(ycad2)) ycad2 = dy * signy;
 
             drawSimpleLine(g,
-               x1 + ycad,
-               y1 + xcad,
-               x1 + ycad2,
-               y1 + xcad2);
+               x1 + xcad,
+               y1 + ycad,
+               x1 + xcad2,
+               y1 + ycad2);
 
             k = k + line + space;
          }

@@ -122,31 +122,29 @@ namespace SELTANIA.RChart
 			string[] text=splitText(t);
 			//calcular el max lenght
 			int maxlen=lenLabel(g,t,font);
-			int heigth,len;
-			// Despite its name this is the block height: the line height times the number of
-			// lines.
-			int width=(int)g.MeasureString(t,font).Height*text.GetLength(0);
+			int lineX,len;
+			int blockHeight=(int)g.MeasureString(t,font).Height*text.GetLength(0);
 			int ph=(int)g.MeasureString(t,font).Height;
 			int rWidth= maxlen;
-			r=new Rectangle(x,y,rWidth,width);
+			r=new Rectangle(x,y,rWidth,blockHeight);
 			for (int i=0;i<lblPositions.size();i++){
 				pos=(Rectangle)lblPositions.elementAt(i);
 				if (inRectangle(pos,r)){
-					r=new Rectangle(r.X,pos.Y+pos.Height,rWidth,width);	
+					r=new Rectangle(r.X,pos.Y+pos.Height,rWidth,blockHeight);	
 					i=-1;
 				}
 			}
 			lblPositions.addElement(r);
-			heigth=r.X;
+			lineX=r.X;
 			len=(int)g.MeasureString(text[0],font).Width;
 			// Each line is centred horizontally within the widest line.
-			heigth=heigth+maxlen/2-len/2;
-			g.DrawString(text[0],font,new SolidBrush(color),heigth,r.Y);
+			lineX=lineX+maxlen/2-len/2;
+			g.DrawString(text[0],font,new SolidBrush(color),lineX,r.Y);
 			for (int i=1;i<text.GetLength(0);i++){
-				heigth=r.X;
+				lineX=r.X;
 				len=(int)g.MeasureString(text[i],font).Width;
-				heigth=heigth+maxlen/2-len/2;
-				g.DrawString(text[i],font,new SolidBrush(color),heigth,r.Y+ph*i);
+				lineX=lineX+maxlen/2-len/2;
+				g.DrawString(text[i],font,new SolidBrush(color),lineX,r.Y+ph*i);
 			}
 		}
 		/// <summary>
@@ -228,7 +226,7 @@ namespace SELTANIA.RChart
 			lowAngle=0;
 			totalPercentage=0;
 			for (i=0;i<max;i++){
-				val=((RValue)serie.getElementY(i)).getDouble();
+				val=serie.getElementY(i).getDouble();
 				// Example: a value of 25 with a total of 200 gives 12.5 percent and a 45 degree
 				// sweep.
 				per=val*100/serie.total;
@@ -331,8 +329,8 @@ namespace SELTANIA.RChart
 			}
 			
 				
-			int centerPx=(int)(posLeft+x+(dimPie/2));
-			int centerPy=(int)(poxTop+h+(dimPie/2));
+			int centerPx=posLeft+x+(dimPie/2);
+			int centerPy=poxTop+h+(dimPie/2);
 			int r=0;
 			// Pass 0 and pass 1 paint the sides and the top layers in two orders; pass 2 runs once
 			// on the top layer for borders, hot areas and labels.
@@ -353,7 +351,7 @@ namespace SELTANIA.RChart
 						int space2=0;
 						int space3=0;
 	
-						val=((RValue)serie.getElementY(m)).getDouble();
+						val=serie.getElementY(m).getDouble();
 						st=(FillStyle)serie.Styles.elementAt(m);
                   
 						if (st==null) st = new FillStyle(Color.White);
@@ -623,7 +621,7 @@ namespace SELTANIA.RChart
 
 							}
 
-							drawLabel(g,(string)valper,orValPer,px,py,serie.valueFont,serie.valueColor);
+							drawLabel(g,valper,orValPer,px,py,serie.valueFont,serie.valueColor);
 						}
 					}//FOR i
 				}//FOR j
@@ -637,11 +635,11 @@ namespace SELTANIA.RChart
 		float getEllipseAngle( float angle,int w,int h)
 		{
 			float ra=angle;
-			if (ra == 0) return (float)ra;
-			else if (ra == 90) return (float)ra;
-			else if (ra == 180) return (float)ra;
-			else if (ra == 270) return (float)ra;
-			else if (ra == 360) return (float)ra;
+			if (ra == 0) return ra;
+			else if (ra == 90) return ra;
+			else if (ra == 180) return ra;
+			else if (ra == 270) return ra;
+			else if (ra == 360) return ra;
 
 			if (angle>270) 
 				ra=angle-270;

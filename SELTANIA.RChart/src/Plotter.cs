@@ -160,8 +160,7 @@ namespace SELTANIA.RChart
 								s2 = (DataSerie) Series.elementAt(i2);
 								if (inSameSubChart(s2,s) && s2.getSize() > i) {
 									if(s2.getElementY(i) != null) {
-										double tmpY = s2.getElementY(i).getDouble();
-										y += tmpY;
+										y += s2.getElementY(i).getDouble();
 									}
 								}
 							}

@@ -166,21 +166,19 @@ namespace SELTANIA.RChart
 		/// </summary>
 		/// <returns></returns>
 		private System.Drawing.Rectangle calculateRect() {
-        // Despite the names, maxX and maxY collect the minimum coordinates and minX and minY the
-        // maximum ones.
-        int maxX = 999999;
-        int maxY = 999999;
-        int minX = -999999;
-        int minY = -999999;
+        int minX = 999999;
+        int minY = 999999;
+        int maxX = -999999;
+        int maxY = -999999;
         for (int i = 0; i < this.size(); i++) {
             int x = this.getX(i);
-            maxX = System.Math.Min(maxX, x);
-            minX = System.Math.Max(minX, x);
+            minX = System.Math.Min(minX, x);
+            maxX = System.Math.Max(maxX, x);
             int y = getY(i);
-            maxY = System.Math.Min(maxY, y);
-            minY = System.Math.Max(minY, y);
+            minY = System.Math.Min(minY, y);
+            maxY = System.Math.Max(maxY, y);
         }
-		return new Rectangle(maxX, maxY, minX - maxX, minY - maxY);
+		return new Rectangle(minX, minY, maxX - minX, maxY - minY);
      }
 
 

@@ -26,7 +26,7 @@ namespace SELTANIA.RChart
             data = new double[rows,columns];
             for(int i=0; i<rows; i++)
                 for(int j=0; j<columns; j++)
-                    data[i,j]=(double)d[i,j];
+                    data[i,j]=d[i,j];
         }
 		
 		public RMatrix(int prows, int pcolumns)
@@ -146,13 +146,12 @@ namespace SELTANIA.RChart
 		public RMatrix mult(RMatrix m2)
 		{
 			int i, j, k;
-			RMatrix X = this;
-			RMatrix Y = new RMatrix(X.rows, m2.columns);
+			RMatrix result = new RMatrix(rows, m2.columns);
 			for(i=0; i<rows; i++)
 				for(j=0; j<m2.columns; j++)
 					for(k=0; k<columns; k++)
-						Y.data[i,j] +=  data[i,k]*m2.data[k,j];
-			return Y;
+						result.data[i,j] +=  data[i,k]*m2.data[k,j];
+			return result;
 		}
 		
 		public RMatrix transpose()

@@ -77,18 +77,17 @@ namespace SELTANIA.RChart{
 						
 						double radians = angle * (3.1415 / 180.0);
                         
-                        double X = Math.Sin(radians);
-                        double Y = Math.Cos(radians);
+                        double sin = Math.Sin(radians);
+                        double cos = Math.Cos(radians);
                         
-                        // Sin and cos are applied swapped and X is negated, so angle 90 points
-                        // left, to (-a/2, 0) from the centre.
-                        int x = (int)(X * (a / 2));
-                        int y = (int)(Y * (a / 2));
+                        // Screen y grows downward, so dy is negated: angle 90 points straight up.
+                        int dy = (int)(sin * (a / 2));
+                        int dx = (int)(cos * (a / 2));
                         
-                        x *= -1;
+                        dy *= -1;
 						
-						xPoints[i]=xCenter+y;
-						yPoints[i]=yCenter+x;
+						xPoints[i]=xCenter+dx;
+						yPoints[i]=yCenter+dy;
 					}
 					backStyle.drawPolygon(g,xPoints,yPoints,(int)size);
 				}
@@ -104,14 +103,14 @@ namespace SELTANIA.RChart{
 						
 						double radians = angle * (3.1415 / 180.0);
                         
-                        double X = Math.Sin(radians);
-                        double Y = Math.Cos(radians);
+                        double sin = Math.Sin(radians);
+                        double cos = Math.Cos(radians);
                         
-                        int x = (int)(X * (a / 2));
-                        int y = (int)(Y * (a / 2));
+                        int dy = (int)(sin * (a / 2));
+                        int dx = (int)(cos * (a / 2));
                         
-                        x *= -1;
-						border.draw(g,xCenter,yCenter,xCenter+y,yCenter+x);
+                        dy *= -1;
+						border.draw(g,xCenter,yCenter,xCenter+dx,yCenter+dy);
 					}
 				}
                 
@@ -136,23 +135,23 @@ namespace SELTANIA.RChart{
                         
 						double radians = angle * (3.1415 / 180.0);
                         
-                        double X = Math.Sin(radians);
-                        double Y = Math.Cos(radians);
+                        double sin = Math.Sin(radians);
+                        double cos = Math.Cos(radians);
                         
-                        int tx = (int)(X * r);
-                        int ty = (int)(Y * r);
+                        int dy = (int)(sin * r);
+                        int dx = (int)(cos * r);
                         
-                        tx *= -1;
+                        dy *= -1;
                         if(this.factorNames!=null && this.factorNames.GetLength(0)>i)
                             if(this.factorNames[i].IndexOf("@")>=0){
                                 ChartLabel l1=new	ChartLabel(this.factorNames[i], ""	,false,false);
                                 l1.defaultColor=this.factorColor;
                                 l1.defaultFont=this.factorFont;
                                 l1.initialize(g, chart);
-                                l1.paint(g, xCenter+ty-hp, yCenter+tx, -1, -1);
+                                l1.paint(g, xCenter+dx-hp, yCenter+dy, -1, -1);
                             }
                             else
-                                g.DrawString(factorNames[i], factorFont, fontBrush, xCenter+ty-hp , yCenter+tx);
+                                g.DrawString(factorNames[i], factorFont, fontBrush, xCenter+dx-hp , yCenter+dy);
 					}                    
                 }
                 
@@ -183,13 +182,13 @@ namespace SELTANIA.RChart{
 				factorHeight = (int)(((serie.getElementY(i).getDouble()-f1)*100)/(f2-f1));
 				factorHeight = factorHeight * a /100;
 				double radians = angle * (3.1415 / 180.0);
-                double X = Math.Sin(radians);
-                double Y = Math.Cos(radians);
-                int x = (int)(X * (factorHeight / 2));
-                int y = (int)(Y * (factorHeight / 2));
-                x *= -1;
-				xPoints[i]=xCenter+y;
-				yPoints[i]=yCenter+x;
+                double sin = Math.Sin(radians);
+                double cos = Math.Cos(radians);
+                int dy = (int)(sin * (factorHeight / 2));
+                int dx = (int)(cos * (factorHeight / 2));
+                dy *= -1;
+				xPoints[i]=xCenter+dx;
+				yPoints[i]=yCenter+dy;
 			}
 			
 			// The outline is drawn before the fill, so an opaque fill covers it.
@@ -277,16 +276,16 @@ namespace SELTANIA.RChart{
 						int tickHeight = a * factorHeight / 100;
 						double radians = angle * (3.1415 / 180.0);
                         
-                        double X = Math.Sin(radians);
-                        double Y = Math.Cos(radians);
+                        double sin = Math.Sin(radians);
+                        double cos = Math.Cos(radians);
                         
-                        int x = (int)(X * (tickHeight / 2));
-                        int y = (int)(Y * (tickHeight / 2));
+                        int dy = (int)(sin * (tickHeight / 2));
+                        int dx = (int)(cos * (tickHeight / 2));
                         
-                        x *= -1;
+                        dy *= -1;
                         
-						xPoints[i]=xCenter+y;
-						yPoints[i]=yCenter+x;
+						xPoints[i]=xCenter+dx;
+						yPoints[i]=yCenter+dy;
 					}
                     // Rings and their labels are drawn only with the last series, on top of all
                     // data.

@@ -208,7 +208,7 @@ namespace SELTANIA.RChart.Tags
 			}
 			else 
 			{
-				currentValue = (String)values[currentPos];
+				currentValue = values[currentPos];
 				currentItem = items[currentPos ++];
 			}
 		}
@@ -271,12 +271,12 @@ namespace SELTANIA.RChart.Tags
 		// add current string		
 		//-----------------------------------------------------------------------
 
-		private void addItem(String currentItem) 
+		private void addItem(String text) 
 		{
 			// Empty runs are dropped, so consecutive separators produce no empty string tokens.
-			if (currentItem.Length > 0) 
+			if (text.Length > 0) 
 			{		
-				values[counter] = currentItem;
+				values[counter] = text;
 				items[counter++] = T_STRING;
 			}
 		}
@@ -294,7 +294,7 @@ namespace SELTANIA.RChart.Tags
 			char c = ' ';
 			// A backslash escapes the next character. \n, \r and \b become line feed, carriage
 			// return and backspace tokens outside tags.
-			char QUOTE='\\';
+			char ESCAPE='\\';
 			String currentString="";
 			bool isEOS;
 			bool increment=false;
@@ -320,7 +320,7 @@ namespace SELTANIA.RChart.Tags
 				if (!isEOS) c = s[nextCharPos];
 				increment=false;
 		    
-				if (c == QUOTE)		    
+				if (c == ESCAPE)		    
 				{
 					if (nextCharPos + 1 < s.Length)
 					{
