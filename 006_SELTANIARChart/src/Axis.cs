@@ -53,33 +53,33 @@ namespace SELTANIA.RChart
 		/// </summary>
 		public static double convertFromDate(DateTime d,String dateStep,DateTime initialDate)
 		{
-			double out1=d.Subtract(initialDate).TotalMilliseconds;
-			double par1=out1;
-			int dpar1=1;
+			double interval=d.Subtract(initialDate).TotalMilliseconds;
+			double res=interval;
+			int incr=1;
 			// A suffix that is not a number throws FormatException here.
-			if(dateStep.Length>1)dpar1=Convert.ToInt32(dateStep.Substring(1));
+			if(dateStep.Length>1)incr=Convert.ToInt32(dateStep.Substring(1));
 			// An unknown leading letter leaves the value in milliseconds.
-			if(dateStep.ToLower().IndexOf("d")==0)par1=out1/(1000*60*60*24);
+			if(dateStep.ToLower().IndexOf("d")==0)res=interval/(1000*60*60*24);
 			if(dateStep.ToLower().IndexOf("m")==0)
 			{
-				par1=out1/(1000*60*60*24);
-				par1=par1/30;
+				res=interval/(1000*60*60*24);
+				res=res/30;
 			}
 			if(dateStep.ToLower().IndexOf("w")==0)
 			{
-				par1=out1/(1000*60*60*24);
-				par1=par1/7;
+				res=interval/(1000*60*60*24);
+				res=res/7;
 			}
 			if(dateStep.ToLower().IndexOf("y")==0)
 			{
-				par1=out1/(1000*60*60*24);
-				par1=par1/365;
+				res=interval/(1000*60*60*24);
+				res=res/365;
 			}
-			if(dateStep.ToLower().IndexOf("h")==0)par1=out1/(1000*60*60);
-			if(dateStep.ToLower().IndexOf("s")==0)par1=out1/(1000);
-			if(dateStep.ToLower().IndexOf("n")==0)par1=out1/(1000*60);
-			par1=par1/dpar1;
-			return par1;
+			if(dateStep.ToLower().IndexOf("h")==0)res=interval/(1000*60*60);
+			if(dateStep.ToLower().IndexOf("s")==0)res=interval/(1000);
+			if(dateStep.ToLower().IndexOf("n")==0)res=interval/(1000*60);
+			res=res/incr;
+			return res;
 		}
 
 		/// <summary>
@@ -254,12 +254,12 @@ namespace SELTANIA.RChart
 			int tickPosition;
 			bool drawTicksLabel;
 			bool gridBW=false;
-			int aa1=plot.depth;
-			System.Drawing.SolidBrush b4=new SolidBrush(DescColor);
+			int plotDepth=plot.depth;
+			System.Drawing.SolidBrush sbrush=new SolidBrush(DescColor);
 			// Only the main axis gets the 3D depth offset. Unstacked extra axes lie outside the
 			// plot, so they are drawn flat.
 			if(!isMainAxis && !mainAxis.stackAdditionalAxis)
-				aa1=0; //since only main axis has to add plot.depth
+				plotDepth=0; //since only main axis has to add plot.depth
 			int gridVar=0;
 			double iTick=scaleTickInterval;
 			// Picks the preferred interval whose tick count a/interval is closest to
@@ -269,17 +269,17 @@ namespace SELTANIA.RChart
 			{
 				iTick=Math.Abs(a/autoNumberOfTicks);
 				int bestDist=0;
-				double pre_it=iTick;
+				double bestTickInterval=iTick;
 				if(ticks_preferred_Interval!=null && ticks_preferred_Interval.GetLength(0)>0)
 				{
 					for(int us=0;us<ticks_preferred_Interval.GetLength(0);us++)
 					{
 						if(bestDist==0)bestDist=(int)Math.Abs(a/ticks_preferred_Interval[us]);
-						int temptest=(int)Math.Abs(a/ticks_preferred_Interval[us]);
-						if(Math.Abs(temptest-autoNumberOfTicks)<Math.Abs(bestDist-autoNumberOfTicks))
-						{bestDist=temptest;
-							pre_it=ticks_preferred_Interval[us];
-							iTick=pre_it;
+						int tickCount=(int)Math.Abs(a/ticks_preferred_Interval[us]);
+						if(Math.Abs(tickCount-autoNumberOfTicks)<Math.Abs(bestDist-autoNumberOfTicks))
+						{bestDist=tickCount;
+							bestTickInterval=ticks_preferred_Interval[us];
+							iTick=bestTickInterval;
 						}
 					}
 				}
@@ -317,7 +317,7 @@ namespace SELTANIA.RChart
 					}
 					// The frame line is skipped in 3D mode because the depth edges drawn in the
 					// background already close the plot.
-					if(axisFrame || xscaleOnTop)if(peerAxis!=null && aa1==0)style.draw(g,x,yceroAxis-peerAxis.visibleSize,x+visibleSize,yceroAxis-peerAxis.visibleSize);
+					if(axisFrame || xscaleOnTop)if(peerAxis!=null && plotDepth==0)style.draw(g,x,yceroAxis-peerAxis.visibleSize,x+visibleSize,yceroAxis-peerAxis.visibleSize);
 					if(xscaleOnTop)
 					{
 						if(barFilling!=null && barStyle!=BAR_STYLE_NONE)barFilling.draw(g,x,yceroAxis-barWidth,x+visibleSize,yceroAxis);
@@ -341,17 +341,17 @@ namespace SELTANIA.RChart
 				if(!drawForeGround && !drawGridBackground)
 				{
 					// Corners of the 3D floor parallelogram: the back edge is shifted right and up
-					// by the depth aa1.
-					int[] pxs={x+aa1+offset,x+visibleSize+aa1+offset,x+visibleSize+offset,x+offset};
-					int[] pys={yceroAxis+peerAxis.offset-aa1,yceroAxis+peerAxis.offset-aa1,yceroAxis+peerAxis.offset,yceroAxis+peerAxis.offset};
+					// by plotDepth.
+					int[] pxs={x+plotDepth+offset,x+visibleSize+plotDepth+offset,x+visibleSize+offset,x+offset};
+					int[] pys={yceroAxis+peerAxis.offset-plotDepth,yceroAxis+peerAxis.offset-plotDepth,yceroAxis+peerAxis.offset,yceroAxis+peerAxis.offset};
 					int ini=peerAxis.scale.getScreenCoord(peerAxis.scale.min);
 					int fin=peerAxis.scale.getScreenCoord(peerAxis.scale.max);
 					if(!rightAxis)
 					{
-						if(aa1!=0)style.draw(g,pxs[0],pys[0],pxs[1],pys[1]);
-						if(aa1!=0)style.draw(g,pxs[2],pys[2],pxs[1],pys[1]);
-						if(aa1!=0)style.draw(g,pxs[3],pys[3],pxs[0],pys[0]);
-						if(aa1!=0)style.draw(g,pxs[0],plot.y-aa1+peerAxis.offset,pxs[1],plot.y-aa1+peerAxis.offset);
+						if(plotDepth!=0)style.draw(g,pxs[0],pys[0],pxs[1],pys[1]);
+						if(plotDepth!=0)style.draw(g,pxs[2],pys[2],pxs[1],pys[1]);
+						if(plotDepth!=0)style.draw(g,pxs[3],pys[3],pxs[0],pys[0]);
+						if(plotDepth!=0)style.draw(g,pxs[0],plot.y-plotDepth+peerAxis.offset,pxs[1],plot.y-plotDepth+peerAxis.offset);
 					}
 				}
 				if(ceroPosition!=0 && ceroAxis==CEROAXIS_LINE && !drawForeGround)
@@ -359,12 +359,12 @@ namespace SELTANIA.RChart
 					ceroAxisStyle.draw(g,x,ceroPosition,x+width,ceroPosition);
 					if(!rightAxis)
 					{
-						if(aa1!=0)
-						ceroAxisStyle.draw(g,x+aa1,ceroPosition-aa1,x+width+aa1,ceroPosition-aa1);
-						if(aa1!=0)
-						ceroAxisStyle.draw(g,x,ceroPosition,x+aa1,ceroPosition-aa1);
-						if(aa1!=0)
-						ceroAxisStyle.draw(g,x+width,ceroPosition,x+width+aa1,ceroPosition-aa1);
+						if(plotDepth!=0)
+						ceroAxisStyle.draw(g,x+plotDepth,ceroPosition-plotDepth,x+width+plotDepth,ceroPosition-plotDepth);
+						if(plotDepth!=0)
+						ceroAxisStyle.draw(g,x,ceroPosition,x+plotDepth,ceroPosition-plotDepth);
+						if(plotDepth!=0)
+						ceroAxisStyle.draw(g,x+width,ceroPosition,x+width+plotDepth,ceroPosition-plotDepth);
 					}
 					
 				}
@@ -383,7 +383,7 @@ namespace SELTANIA.RChart
 				if(drawForeGround)
 				{
 					style.draw(g,yceroAxis,y,yceroAxis,y+visibleSize);
-					if(axisFrame && peerAxis!=null && aa1==0 && !rightAxis)
+					if(axisFrame && peerAxis!=null && plotDepth==0 && !rightAxis)
 						style.draw(g,yceroAxis+peerAxis.visibleSize,y,yceroAxis+peerAxis.visibleSize,y+visibleSize);
 					if(!rightAxis)
 					{
@@ -424,19 +424,19 @@ namespace SELTANIA.RChart
 				}
 				if(!drawForeGround)
 				{
-					int [] pxs={yceroAxis+peerAxis.offset+aa1,yceroAxis+peerAxis.offset+aa1,yceroAxis+peerAxis.offset,yceroAxis+peerAxis.offset};
-					int [] pys={y-aa1+offset,y+visibleSize-aa1+offset,y+visibleSize+offset,y+offset};
+					int [] pxs={yceroAxis+peerAxis.offset+plotDepth,yceroAxis+peerAxis.offset+plotDepth,yceroAxis+peerAxis.offset,yceroAxis+peerAxis.offset};
+					int [] pys={y-plotDepth+offset,y+visibleSize-plotDepth+offset,y+visibleSize+offset,y+offset};
 				
-					int [] p2xs={yceroAxis+peerAxis.visibleSize+aa1+peerAxis.offset,yceroAxis+peerAxis.visibleSize+aa1+peerAxis.offset,pxs[1],pxs[0]};
+					int [] p2xs={yceroAxis+peerAxis.visibleSize+plotDepth+peerAxis.offset,yceroAxis+peerAxis.visibleSize+plotDepth+peerAxis.offset,pxs[1],pxs[0]};
 					int[] p2ys={pys[0],pys[1],pys[1],pys[0]};
 					int ini=peerAxis.scale.getScreenCoord(peerAxis.scale.min);
 					int fin=peerAxis.scale.getScreenCoord(peerAxis.scale.max);
 					if(!rightAxis)
 					{
-						if(aa1!=0)style.draw(g,pxs[0],pys[0],pxs[1],pys[1]);
-						if(aa1!=0)style.draw(g,pxs[2],pys[2],pxs[1],pys[1]);
-						if(aa1!=0)style.draw(g,pxs[3],pys[3],pxs[0],pys[0]);
-						if(aa1!=0)style.draw(g,p2xs[0],p2ys[0],p2xs[1],p2ys[1]);
+						if(plotDepth!=0)style.draw(g,pxs[0],pys[0],pxs[1],pys[1]);
+						if(plotDepth!=0)style.draw(g,pxs[2],pys[2],pxs[1],pys[1]);
+						if(plotDepth!=0)style.draw(g,pxs[3],pys[3],pxs[0],pys[0]);
+						if(plotDepth!=0)style.draw(g,p2xs[0],p2ys[0],p2xs[1],p2ys[1]);
 					}
 				}
 				if(ceroPosition!=0 && ceroAxis==CEROAXIS_LINE && !drawForeGround)
@@ -444,12 +444,12 @@ namespace SELTANIA.RChart
 					ceroAxisStyle.draw(g,ceroPosition,y,ceroPosition,y+height);
 					if(!rightAxis)
 					{
-						if(aa1!=0)
-						ceroAxisStyle.draw(g,ceroPosition+aa1,y-aa1,ceroPosition+aa1,y+height-aa1);
-						if(aa1!=0)
-						ceroAxisStyle.draw(g,ceroPosition,y+height,ceroPosition+aa1,y+height-aa1);
-						if(aa1!=0)
-						ceroAxisStyle.draw(g,ceroPosition,y,ceroPosition+aa1,y-aa1);
+						if(plotDepth!=0)
+						ceroAxisStyle.draw(g,ceroPosition+plotDepth,y-plotDepth,ceroPosition+plotDepth,y+height-plotDepth);
+						if(plotDepth!=0)
+						ceroAxisStyle.draw(g,ceroPosition,y+height,ceroPosition+plotDepth,y+height-plotDepth);
+						if(plotDepth!=0)
+						ceroAxisStyle.draw(g,ceroPosition,y,ceroPosition+plotDepth,y-plotDepth);
 					}
 				}
 			}
@@ -476,7 +476,7 @@ namespace SELTANIA.RChart
 			{
 				// Stops after 1000 ticks so that a tiny or zero interval cannot loop forever; any
 				// ticks past that point are not drawn.
-				if(scaleCounter>1000){b4.Dispose();return;}
+				if(scaleCounter>1000){sbrush.Dispose();return;}
 				scaleCounter++;
 				// The tick at scale.min is drawn only when tickAtBase is set, because the axis
 				// line already marks that spot.
@@ -511,13 +511,13 @@ namespace SELTANIA.RChart
 						{
 							if(orientation==Axis.HORIZONTAL)
 							{
-								if(gridBW)gridFillStyle.draw(g,gridVar+1,plot.y-aa1,tickPosition+aa1,plot.y+plot.height-aa1);
-								gridVar=tickPosition+aa1;
+								if(gridBW)gridFillStyle.draw(g,gridVar+1,plot.y-plotDepth,tickPosition+plotDepth,plot.y+plot.height-plotDepth);
+								gridVar=tickPosition+plotDepth;
 							}
 							else
 							{
-								if(gridBW)gridFillStyle.draw(g,plot.x+aa1,tickPosition-aa1+1,plot.x+plot.width+aa1,gridVar);
-								gridVar=tickPosition-aa1;
+								if(gridBW)gridFillStyle.draw(g,plot.x+plotDepth,tickPosition-plotDepth+1,plot.x+plot.width+plotDepth,gridVar);
+								gridVar=tickPosition-plotDepth;
 							}
 							gridBW=!gridBW;
 						}
@@ -528,17 +528,17 @@ namespace SELTANIA.RChart
 						{
 							if(orientation==Axis.HORIZONTAL)
 						{
-							if(aa1!=0)
+							if(plotDepth!=0)
 								{
-									gridStyle.draw(g,tickPosition,plot.y+plot.height,tickPosition+aa1,plot.y+plot.height-aa1);
+									gridStyle.draw(g,tickPosition,plot.y+plot.height,tickPosition+plotDepth,plot.y+plot.height-plotDepth);
 								}
-							gridStyle.draw(g,tickPosition+aa1,plot.y-aa1,tickPosition+aa1,plot.y+plot.height-aa1);
+							gridStyle.draw(g,tickPosition+plotDepth,plot.y-plotDepth,tickPosition+plotDepth,plot.y+plot.height-plotDepth);
 						}
 						else
 						{
-							gridStyle.draw(g,plot.x+aa1,tickPosition-aa1,plot.x+plot.width+aa1,tickPosition-aa1);
-							if(aa1!=0)
-								gridStyle.draw(g,plot.x,tickPosition,plot.x+aa1,tickPosition-aa1);
+							gridStyle.draw(g,plot.x+plotDepth,tickPosition-plotDepth,plot.x+plot.width+plotDepth,tickPosition-plotDepth);
+							if(plotDepth!=0)
+								gridStyle.draw(g,plot.x,tickPosition,plot.x+plotDepth,tickPosition-plotDepth);
 						}
 						}
 				}
@@ -574,8 +574,7 @@ namespace SELTANIA.RChart
 							String lblTk=(""+scaleCounter2);
 							if(scaleLabelFormat.Length>0)
 							{
-								double aux1=scaleCounter2;
-								lblTk=aux1.ToString(scaleLabelFormat);
+								lblTk=scaleCounter2.ToString(scaleLabelFormat);
 							}
 							// IntegerScale overrides scaleLabelFormat, and useDates overrides
 							// both.
@@ -692,13 +691,13 @@ namespace SELTANIA.RChart
 								if(barStyle!=BAR_STYLE_NONE)labelX=x+width-barWidth-clkWidth;}
 								labelY=tickPosition;
 								if(labelY-offset>=y && labelY-offset<=visibleSize+y)
-									g.DrawString(labelSplitted[0],DescFont,b4,(float)labelX,(float)(labelY-offset));
+									g.DrawString(labelSplitted[0],DescFont,sbrush,labelX,labelY-offset);
 								for(int it=1;it<labelSplitted.GetLength(0);it++)
 								{	clkWidth=(int)g.MeasureString(labelSplitted[it],DescFont).Width;
 								  if(!rightAxis){labelX=x+width-bigTicksL-clkWidth;
 								  if(barStyle!=BAR_STYLE_NONE)labelX=x+width-barWidth-clkWidth;}
 								  if(labelY-offset>=y && labelY-offset<=visibleSize+y)
-								  g.DrawString(labelSplitted[it],DescFont,b4,(float)labelX,(float)(labelY-offset+clkHeight*it));
+								  g.DrawString(labelSplitted[it],DescFont,sbrush,labelX,labelY-offset+clkHeight*it);
 								}
 								}
 								else
@@ -710,12 +709,12 @@ namespace SELTANIA.RChart
 									if(xscaleOnTop && isMainAxis)labelY=labelY-peerAxis.visibleSize-labelSplitted.GetLength(0)*clkHeight-clkHeight-barWidth;
 									if(xscaleOnTop && !isMainAxis)labelY=y-peerAxis.visibleSize-labelSplitted.GetLength(0)*clkHeight-clkHeight-barWidth;
 									if(tickPosition-offset>=x && tickPosition-offset<=visibleSize+x)
-									g.DrawString(labelSplitted[0],DescFont,b4,(float)(labelX-offset),(float)(labelY-clkHeight));
+									g.DrawString(labelSplitted[0],DescFont,sbrush,labelX-offset,labelY-clkHeight);
 									for(int it=1;it<labelSplitted.GetLength(0);it++)
 									{	clkWidth=(int)g.MeasureString(labelSplitted[it],DescFont).Width;
 									labelX=tickPosition-clkWidth/2;
 									if(tickPosition-offset>=x && tickPosition-offset<=visibleSize+x)
-									g.DrawString(labelSplitted[it],DescFont,b4,(float)(labelX-offset),(float)(labelY+clkHeight*(it-1)));
+									g.DrawString(labelSplitted[it],DescFont,sbrush,labelX-offset,labelY+clkHeight*(it-1));
 									}
 								}//end of is not vertical
 							}
@@ -783,7 +782,7 @@ namespace SELTANIA.RChart
 				
 				
 			}
-			b4.Dispose();
+			sbrush.Dispose();
 		}
 		internal Axis mainAxis=null;
 		internal bool isMainAxis=true;

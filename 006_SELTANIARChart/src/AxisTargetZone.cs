@@ -99,23 +99,22 @@ namespace SELTANIA.RChart {
         }
       
       if (!vertical) {
-        // On a horizontal axis the zone spans barWidth across from axisPosition, and the x and y
-        // arguments are swapped when drawing.
+        // On a horizontal axis the zone spans barWidth across from axisPosition.
         int miny = axisPosition;
         int maxy = axisPosition + axis.barWidth;
         // lines
         if (fillStyle != null && posStart >= 0 && posEnd >= 0) {
-          int minX = miny;
-          int minY = posStart;
-          int maxX = maxy;
-          int maxY = posEnd;
-          if (maxX < minX) {
-            maxX = miny; minX = maxy;
-          }
+          int minY = miny;
+          int minX = posStart;
+          int maxY = maxy;
+          int maxX = posEnd;
           if (maxY < minY) {
-            maxY = posStart; minY = posEnd;
+            maxY = miny; minY = maxy;
           }
-          fillStyle.draw(g,minY,minX ,maxY, maxX);
+          if (maxX < minX) {
+            maxX = posStart; minX = posEnd;
+          }
+          fillStyle.draw(g,minX,minY ,maxX, maxY);
         }
         if (style != null && posStart >= 0)
           style.draw(g,posStart,miny,posStart,maxy);

@@ -489,12 +489,12 @@ namespace SELTANIA.RChart
 								{
 									label_s = d.doubleToString(valorbarra);
 									// Impress√£o dos valores no grafico
-									string handoveridd = label_s;
+									string rawText = label_s;
 									// dataLabels take priority over labelTemplate. The formatted
 									// value is passed on as well, so a template can include it.
 									if (d.labelTemplate.Length > 0) label_s = d.labelTemplate;
 									if (d.dataLabels != null && d.dataLabels.GetLength(0) > c) label_s = d.dataLabels[c];
-									ChartLabel l1_ = new ChartLabel(label_s, handoveridd, false, false);
+									ChartLabel l1_ = new ChartLabel(label_s, rawText, false, false);
 									l1_.defaultFont = d.valueFont;
 									l1_.defaultColor = d.valueColor;
 									l1_.initialize( g, chart );
@@ -509,10 +509,10 @@ namespace SELTANIA.RChart
 									label_s = d.doubleToString(valorbarra);
 									ytmp = (int)(Math.Abs(barWidth)+g.MeasureString(label_s, d.valueFont).Height)/2;
 									// Impress√£o dos valores no grafico
-									string handoveridd = label_s;
+									string rawText = label_s;
 									if (d.labelTemplate.Length > 0) label_s = d.labelTemplate;
 									if (d.dataLabels != null && d.dataLabels.GetLength(0) > c) label_s = d.dataLabels[c];
-									ChartLabel l1_ = new ChartLabel(label_s, handoveridd, false, false);
+									ChartLabel l1_ = new ChartLabel(label_s, rawText, false, false);
 									l1_.defaultFont = d.valueFont;
 									l1_.defaultColor = d.valueColor;
 									l1_.initialize( g, chart );

@@ -813,7 +813,7 @@ namespace SELTANIA.RChart
 
 			Plotters[0].width = Plotters[0].width - Plotters[0].depth;
 			Plotters[0].height = Plotters[0].height - Plotters[0].depth;
-			Plotters[0].y = Plotters[0].y +  + Plotters[0].depth;
+			Plotters[0].y = Plotters[0].y + Plotters[0].depth;
 
 			if (Y2Axis != null)
 			{

@@ -372,13 +372,11 @@ namespace SELTANIA.RChart
                         list=new string[0];
                     if(list.GetLength(0)>0)
                     {
-                        int ax=calcX(list[0]);
-                        anchorX=ax;
+                        anchorX=calcX(list[0]);
                     }    
                     if(list.GetLength(0)>1)
                     {
-                        int ay=calcY(list[1]);
-                       anchorY=ay;
+                        anchorY=calcY(list[1]);
                     }
                 }     
                 
@@ -539,8 +537,7 @@ namespace SELTANIA.RChart
                 }
                 if(objects[i].compareAtt(TagObject.ATT_OBJECT_NAME,TagObject.OBJ_COLOR))
                 {
-					Color cl=ChartLoader.convertColor(objects[i].getAttribute(TagObject.ATT_VALUE));
-                    currentColor=cl;
+                    currentColor=ChartLoader.convertColor(objects[i].getAttribute(TagObject.ATT_VALUE));
                 }
                 if(objects[i].compareAtt(TagObject.ATT_OBJECT_NAME,TagObject.OBJ_IMAGE))
                 {

@@ -38,7 +38,7 @@ namespace SELTANIA.RChart
 			alphaValue = f;
 			// Only a non-opaque alpha rebuilds the colour, so an alpha of 255 keeps the colour
 			// exactly as given.
-			if (alphaValue != 255) color = System.Drawing.Color.FromArgb(f,(int)color.R,(int)color.G,(int)color.B);
+			if (alphaValue != 255) color = System.Drawing.Color.FromArgb(f,color.R,color.G,color.B);
 		}
 	  
 		public string toString()
@@ -70,8 +70,7 @@ namespace SELTANIA.RChart
 			if (f.CompareTo("") == 0) return null;
 			else  if (f.ToUpper().IndexOf(".JPEG") > 0 || f.ToUpper().IndexOf(".JPG") > 0 || f.ToUpper().IndexOf(".PNG") > 0 || f.ToUpper().IndexOf(".GIF") > 0) 
 			{
-				System.Drawing.Image createFrom = System.Drawing.Image.FromFile(f);
-				return (new FillStyle(createFrom));
+				return (new FillStyle(System.Drawing.Image.FromFile(f)));
 			}
 			else // PHP Compatible
 			{
@@ -104,11 +103,11 @@ namespace SELTANIA.RChart
 					string[] data = ChartLoader.convertList(f);
 					if (data == null) return null;
 					if (data.GetLength(0) < 1) return null;
-					System.Drawing.Color fin = ChartLoader.convertColor(data[0]);               
+					System.Drawing.Color color = ChartLoader.convertColor(data[0]);               
 					try
 					{	  
-						if (data.GetLength(0) == 1) return (new FillStyle(fin));
-						return (new FillStyle(fin,Convert.ToInt32(data[1])));
+						if (data.GetLength(0) == 1) return (new FillStyle(color));
+						return (new FillStyle(color,Convert.ToInt32(data[1])));
 						}
 						catch(Exception e)
 						{
@@ -138,11 +137,11 @@ namespace SELTANIA.RChart
 		private float getEllipseAngle(float angle,int w,int h)
 		{
 			float fr = angle;
-			if (fr == 0)              return (float)(fr);
-			if (fr == 90)              return (float)(fr);
-			if (fr == 180)              return (float)(fr);
-			if (fr == 270)              return (float)(fr);
-			if (fr == 360)              return (float)(fr);
+			if (fr == 0)              return fr;
+			if (fr == 90)              return fr;
+			if (fr == 180)              return fr;
+			if (fr == 270)              return fr;
+			if (fr == 360)              return fr;
 			if (angle > 270) fr = angle - 270;
 			else if (angle > 180) fr = angle - 180;
 			else if (angle > 90) fr = angle - 90;
@@ -171,15 +170,15 @@ namespace SELTANIA.RChart
 		}
 		public void drawArc(System.Drawing.Graphics g,int x,int y,int w,int h,float a1,float a2)
 		{
-			float int1 = getEllipseAngle(a1,w,h);
+			float startAngle = getEllipseAngle(a1,w,h);
 			// The sweep is the difference between the two converted angles, so both ends of the
 			// slice sit on the ellipse.
-			float int2 = getEllipseAngle(a1+a2,w,h)-int1;
+			float sweepAngle = getEllipseAngle(a1+a2,w,h)-startAngle;
 			CompositingMode o = g.CompositingMode;
 			// SourceOver is set so that fills with alpha blend with the background. The caller's
 			// mode is put back afterwards.
 			g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceOver;
-			g.FillPie(getBrush(x,y,w,h),x,y,w,h,int1,int2);
+			g.FillPie(getBrush(x,y,w,h),x,y,w,h,startAngle,sweepAngle);
 			g.CompositingMode = o;
 		}
 

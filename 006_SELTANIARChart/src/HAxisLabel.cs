@@ -37,13 +37,13 @@ namespace SELTANIA.RChart {
 				if (tlen < width)
 					xTo = (width-tlen)/2;
 
-				int tlen1 = (int)g.MeasureString(title, font).Height;
+				int hlen = (int)g.MeasureString(title, font).Height;
 				int yTo = 0;
 				// Centred only when it fits; a title taller than the box starts at its top.
-				if (tlen1 < height)
-					yTo = (height-tlen1)/2;
+				if (hlen < height)
+					yTo = (height-hlen)/2;
 
-				g.DrawString(title, font, (Brush) new SolidBrush(color), x+xTo, y+yTo);
+				g.DrawString(title, font, new SolidBrush(color), x+xTo, y+yTo);
 			}
 		}
 	}    

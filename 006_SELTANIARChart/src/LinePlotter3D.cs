@@ -253,10 +253,8 @@ namespace SELTANIA.RChart
 
 					for (i = 0; i < fillPoints.GetLength(1); i++) 
 					{
-						int k=i;
-
-						screenFillPoints[0, k] = xScale.getScreenCoord(fillPoints[0, i]) + xD;
-						screenFillPoints[1, k] = yScale.getScreenCoord(fillPoints[1, i]) - xD;
+						screenFillPoints[0, i] = xScale.getScreenCoord(fillPoints[0, i]) + xD;
+						screenFillPoints[1, i] = yScale.getScreenCoord(fillPoints[1, i]) - xD;
 					}
 
 					ps.drawPolygon(g, screenFillPoints);
@@ -317,12 +315,12 @@ namespace SELTANIA.RChart
 						{
 							g.FillRectangle(new SolidBrush(serie.pointColor), new
 								RectangleF(screenX - 3, screenY - 3, 6, 6));
-							Polygon hotArea0 = new Polygon();
-							hotArea0.addPoint(screenX -3, screenY -3);
-							hotArea0.addPoint(screenX -3, screenY +3);
-							hotArea0.addPoint(screenX +3, screenY +3);
-							hotArea0.addPoint(screenX +3, screenY -3);
-							serie.hotAreas.addElement(hotArea0);
+							Polygon hotArea = new Polygon();
+							hotArea.addPoint(screenX -3, screenY -3);
+							hotArea.addPoint(screenX -3, screenY +3);
+							hotArea.addPoint(screenX +3, screenY +3);
+							hotArea.addPoint(screenX +3, screenY -3);
+							serie.hotAreas.addElement(hotArea);
 
 						}
 						else 
@@ -330,12 +328,12 @@ namespace SELTANIA.RChart
 							int iconX = screenX - serie.icon.Width /2;
 							int iconY = screenY - serie.icon.Height /2;
 							g.DrawImage(serie.icon, iconX, iconY);
-							Polygon hotArea1 = new Polygon();
-							hotArea1.addPoint(iconX, iconY);
-							hotArea1.addPoint(iconX, iconY +serie.icon.Height);
-							hotArea1.addPoint(iconX +serie.icon.Width, iconY +serie.icon.Height);
-							hotArea1.addPoint(iconX +serie.icon.Width, iconY);
-							serie.hotAreas.addElement(hotArea1);
+							Polygon hotArea = new Polygon();
+							hotArea.addPoint(iconX, iconY);
+							hotArea.addPoint(iconX, iconY +serie.icon.Height);
+							hotArea.addPoint(iconX +serie.icon.Width, iconY +serie.icon.Height);
+							hotArea.addPoint(iconX +serie.icon.Width, iconY);
+							serie.hotAreas.addElement(hotArea);
 						}
 
 					}
@@ -414,20 +412,20 @@ namespace SELTANIA.RChart
 
 							if (!omitir)
 							{
-								bool exception=true;
+								bool draw=true;
 
 								// if the clip algorithm did a clean cut between an upper zone
 								// and the limit of the graph dont draw it...
 								if (fixedLimits && screenData[1,i-1]==yScale.max && screenData[1,i]==yScale.max)
-									exception=false;
+									draw=false;
 
 								// if the clip algorithm did a clean cut between a lower zone
 								// and the limit of the graph dont draw it...
 								if (fixedLimits && screenData[1,i-1]==yScale.min && screenData[1,i]==yScale.min)
-									exception=false;
+									draw=false;
 
 
-								if (exception)
+								if (draw)
 								{
 									int[] xs=new int [4];
 									int[] ys=new int [4];
@@ -448,14 +446,14 @@ namespace SELTANIA.RChart
 						
 									FillStyle fs3=fs;
 
-									bool flag=false;
+									bool steep=false;
 							
 									// 45 degree exception
 									double degree=System.Math.Abs((double)(ys[0]-ys[1])/(double)(xs[1]-xs[0]));
 									if (ys[0]>=ys[1] && degree>1)
 									{
 										fs3=ps;
-										flag=true;
+										steep=true;
 									}
 
 									if (pass==0)
@@ -466,7 +464,7 @@ namespace SELTANIA.RChart
 									if (pass==1)
 									{
 										border2.draw(g,xs[0],ys[0],xs[1],ys[1]);
-										if (!flag)
+										if (!steep)
 											border2.draw(g,xs[3],ys[3],xs[0],ys[0]);
 									}
 

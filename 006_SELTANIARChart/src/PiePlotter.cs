@@ -110,12 +110,12 @@ namespace SELTANIA.RChart {
 				int x2 = r.X;
 				int len2 = (int)g.MeasureString(lin[0], font).Width;
 				x2 = x2 + len/2 - len2/2;
-				g.DrawString(lin[0], font, (Brush) new SolidBrush(color), x2, r.Y);
+				g.DrawString(lin[0], font, new SolidBrush(color), x2, r.Y);
 				for (int l = 1; l < lin.GetLength(0);l++) {
 					x2 = r.X;
 					len2 = (int)g.MeasureString(lin[l], font).Width;
 					x2 = x2 + len/2 - len2/2;
-					g.DrawString(lin[l], font, (Brush) new SolidBrush(color), x2, r.Y+(lines/lin.GetLength(0))*l);
+					g.DrawString(lin[l], font, new SolidBrush(color), x2, r.Y+(lines/lin.GetLength(0))*l);
 				}
 			}
 		}
@@ -487,8 +487,7 @@ namespace SELTANIA.RChart {
 							angle = valuesByAng[val]+ang2[val] / 2;
 							mex = 1;
 							mey = 1;
-							double angle2 = angle;
-							alfa = 0.01745277777777778 * angle2;
+							alfa = 0.01745277777777778 * angle;
 							sinn = System.Math.Sin(alfa);
 							cose = System.Math.Cos(alfa);
 							sey2y = (int) (sinn*(a/2));
@@ -587,7 +586,7 @@ namespace SELTANIA.RChart {
 					height = h * (1 - a / 90);
 				}
 				double L = Math.Sqrt(width * width + height * height);
-				double angleok = (Math.Acos(width / L) / +0.01745);
+				double angleok = (Math.Acos(width / L) / 0.01745);
 				if (angle > 180) {
 					angleok = angleok + 180;
 				}

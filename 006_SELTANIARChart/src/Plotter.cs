@@ -227,8 +227,7 @@ namespace SELTANIA.RChart
 							// only consider series using the same X...
 							if (inSameSubChart(tmpSerie, s) && tmpSerie.getSize() > i && tmpSerie.getElementY(i) != null) 
 							{
-								double ytsi =tmpSerie.getElementY(i).getDouble();
-								dy += ytsi;
+								dy += tmpSerie.getElementY(i).getDouble();
 
 							}
 						}

@@ -185,12 +185,12 @@ namespace SELTANIA.RChart
 
 			for (int i = 0; i < serieSize; i++) 
 			{
-				Polygon hotArea0 = new Polygon();
-				hotArea0.addPoint(xp[i] -3, yp[i] -3);
-				hotArea0.addPoint(xp[i] -3, yp[i] +3);
-				hotArea0.addPoint(xp[i] +3, yp[i] +3);
-				hotArea0.addPoint(xp[i] +3, yp[i] -3);
-				s.hotAreas.addElement(hotArea0);
+				Polygon hotArea = new Polygon();
+				hotArea.addPoint(xp[i] -3, yp[i] -3);
+				hotArea.addPoint(xp[i] -3, yp[i] +3);
+				hotArea.addPoint(xp[i] +3, yp[i] +3);
+				hotArea.addPoint(xp[i] +3, yp[i] -3);
+				s.hotAreas.addElement(hotArea);
 				
 				if (serie.drawPoint) 
 				{

@@ -142,8 +142,8 @@ using System.Drawing;
 	    int end = 0;
 	    if (positionEnd != DISABLED) 
 		if (unitEnd == IConstants.UNIT_PERCENTAGE) {
-		    double val1 = labelAxis.scale.min + (labelAxis.scale.max - labelAxis.scale.min) * positionEnd / 100;
-		    end = labelAxis.scale.getScreenCoord(val1);
+		    val = labelAxis.scale.min + (labelAxis.scale.max - labelAxis.scale.min) * positionEnd / 100;
+		    end = labelAxis.scale.getScreenCoord(val);
 		}
 		else {
 		    if (positionEnd < labelAxis.scale.min)

@@ -34,7 +34,7 @@ namespace SELTANIA.RChart {
 			at.RotateAt(angle, new Point(x, y));
 			Matrix saveAT = g.Transform;
 			g.Transform = at;
-			g.DrawString(txt, font, (Brush) new SolidBrush(color), (float) x, (float) y);
+			g.DrawString(txt, font, new SolidBrush(color), x, y);
 			g.Transform = saveAT;
 			return true;
 		}

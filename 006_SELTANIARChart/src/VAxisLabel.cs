@@ -37,7 +37,7 @@ namespace SELTANIA.RChart {
 					at.RotateAt(90, new Point(x+width/2, y+height/2));
 					Matrix saveAT = g.Transform;
 					g.Transform = at;
-					g.DrawString(title, font, (Brush) new SolidBrush(color), x+width/2-g.MeasureString(title, font).Width/2, y+(height/2-g.MeasureString(title, font).Height/2));
+					g.DrawString(title, font, new SolidBrush(color), x+width/2-g.MeasureString(title, font).Width/2, y+(height/2-g.MeasureString(title, font).Height/2));
 					g.Transform = saveAT;
 				} else {
 					// Non-rotated vertical titles are stacked one character per line, using the
@@ -47,22 +47,22 @@ namespace SELTANIA.RChart {
 					if (tlen < width)
 						xTo = (width-tlen)/2;
 					
-					int tlen1 = (int)g.MeasureString("X", font).Height;
+					int hlen = (int)g.MeasureString("X", font).Height;
 					// Line step is the "X" height plus 20%; with a height of 15 each character
 					// advances 18 pixels.
-					tlen1 = (int)(tlen1 + tlen1*0.2);
-					int tlen11 = tlen1*title.Length;
+					hlen = (int)(hlen + hlen*0.2);
+					int lenY = hlen*title.Length;
 					int yTo = 0;
-					if (tlen11 < height)
-						yTo = (height-tlen11)/2;
+					if (lenY < height)
+						yTo = (height-lenY)/2;
 					
 					// Drawing starts at the centred top.
 					int yToOrg = yTo;
 					
 					SolidBrush brush = new SolidBrush(color);
 					for (int i=0; i<title.Length; i++) {
-						g.DrawString(title.Substring(i, 1), font, (Brush) brush, x+xTo, y+yToOrg);
-						yToOrg = yToOrg+tlen1;
+						g.DrawString(title.Substring(i, 1), font, brush, x+xTo, y+yToOrg);
+						yToOrg = yToOrg+hlen;
 					}
 					brush.Dispose();
 				}

@@ -34,26 +34,26 @@ namespace SELTANIA.RChart
             string[] d = ChartLoader.convertList(s);
             if (d == null) return null;
             if (d.GetLength(0) < 3) return null;
-            int c = 0;
+            int width = 0;
             try
             {
-                c = (int)Util.ToDouble(d[0]);
+                width = (int)Util.ToDouble(d[0]);
             }
             catch(Exception e)
             {
                 Console.WriteLine("Error converting double list "+e.Message);
-                c = 1;
+                width = 1;
             }
             int t = LINE_NORMAL;
             // Only the exact upper-case words DASHED and DOTS are recognised. Any other type draws
             // a normal line.
             if (d[2].CompareTo("DASHED") == 0) t = LINE_DASHED;
             if (d[2].CompareTo("DOTS") == 0) t = LINE_DOTS;
-            System.Drawing.Color fin = ChartLoader.convertColor(d[1]);
-            if (d.GetLength(0) > 3) fin = ChartLoader.convertColorI(d[1],Convert.ToInt32(d[3]));
+            System.Drawing.Color color = ChartLoader.convertColor(d[1]);
+            if (d.GetLength(0) > 3) color = ChartLoader.convertColorI(d[1],Convert.ToInt32(d[3]));
             try
             {
-            return (new LineStyle(c,fin,t));
+            return (new LineStyle(width,color,t));
             }
             catch(Exception e)
             {
@@ -94,11 +94,11 @@ namespace SELTANIA.RChart
         private float getEllipseAngle(float angle,int w,int h)
         {
             float fr = angle;
-            if (fr == 0) 			 return (float)(fr);
-            if (fr == 90) 			 return (float)(fr);
-            if (fr == 180) 			 return (float)(fr);
-            if (fr == 270) 			 return (float)(fr);
-            if (fr == 360) 			 return (float)(fr);
+            if (fr == 0) 			 return fr;
+            if (fr == 90) 			 return fr;
+            if (fr == 180) 			 return fr;
+            if (fr == 270) 			 return fr;
+            if (fr == 360) 			 return fr;
             if (angle > 270) fr = angle - 270;
             else if (angle > 180) fr = angle - 180;
             else if (angle > 90) fr = angle - 90;
@@ -125,9 +125,9 @@ namespace SELTANIA.RChart
         internal void drawArc(Graphics g,int x,int y,int w,int h,int a1,int a2)
         {
             Pen pen = new Pen(color);
-            float int1 = getEllipseAngle(a1,w,h);
-            float int2 = getEllipseAngle(a1+a2,w,h)-int1;
-            g.DrawArc(pen,x,y,w,h,int1,int2);
+            float startAngle = getEllipseAngle(a1,w,h);
+            float sweepAngle = getEllipseAngle(a1+a2,w,h)-startAngle;
+            g.DrawArc(pen,x,y,w,h,startAngle,sweepAngle);
             pen.Dispose();
         }
         internal void drawPolygon(Graphics g,int[] x,int[] y,int c)
