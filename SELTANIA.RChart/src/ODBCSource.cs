@@ -52,37 +52,36 @@ namespace SELTANIA.RChart
 
 		public String executeQuery(String query)
 		{
-			OdbcDataReader r1=null;
+			OdbcDataReader reader=null;
 			try
 			{
-				OdbcCommand c1=new OdbcCommand(query,this.Conn);
-				// CloseConnection makes r1.Close() also close Conn, so open() must be called again
+				OdbcCommand command=new OdbcCommand(query,this.Conn);
+				// CloseConnection makes reader.Close() also close Conn, so open() must be called again
 				// before another query.
-				r1=c1.ExecuteReader(CommandBehavior.CloseConnection);
+				reader=command.ExecuteReader(CommandBehavior.CloseConnection);
 				// Only column 0 is read. Rows are joined with "|", and a NULL becomes an empty
 				// entry, so three rows "a", NULL, "c" give "a||c".
 				String results="";
-				String s1="";
+				String value="";
 				int rcount=0;
-				while(r1.Read())
+				while(reader.Read())
 				{
 					if(rcount>0)results=results+"|";
-					if(r1.IsDBNull(0))s1="";
+					if(reader.IsDBNull(0))value="";
 					else
 					{
-						object o1=r1.GetValue(0);
-						s1=Convert.ToString(o1);
+						value=Convert.ToString(reader.GetValue(0));
 					}
-					results=results+s1;
+					results=results+value;
 					rcount++;
 				}
-				r1.Close();
+				reader.Close();
 				return results;
 			}
 			catch(Exception ex)
 			{
 				System.Console.WriteLine("Error executing query: "+ex.Message);
-				if(r1!=null)r1.Close();
+				if(reader!=null)reader.Close();
 				// An empty string is returned both on failure and when there are no rows, so
 				// callers cannot tell the two apart.
 				return "";
