@@ -210,12 +210,12 @@ public class ChartExamples
 	public static Chart Example4()
 	{
 		double[] val={34,34,34,34,34};
-		bool[] expl={true,false,true,true};
+		bool[] keepTogether={true,false,true,true};
 		string[] lbl={"Software","Hardware","Services","Other"};
 		FillStyle[] st={new FillStyle(Color.Cyan),new FillStyle(Color.Blue),new
 						   FillStyle(Color.Green),new FillStyle(Color.Yellow),new FillStyle(Color.Red)};
 			
-		PieDataSerie ds=new PieDataSerie(doubleArrayToRValue(val),st,expl,lbl);
+		PieDataSerie ds=new PieDataSerie(doubleArrayToRValue(val),st,keepTogether,lbl);
 		ds.valueFont=new Font(new FontFamily("Arial"),14);
 
 		Legend lg=new Legend();
@@ -658,13 +658,13 @@ public class ChartExamples
 /// <returns>Chart</returns>
 public static Chart Example11()
 {
-	double[] min={2,   1 ,  2,   3,   4.3, 5,    4,   3};
+	double[] open={2,   1 ,  2,   3,   4.3, 5,    4,   3};
 
-	double[] max={2.3, 1.15 ,  2.5, 2.8,    4,  5.1, 3.5, 3.2};
+	double[] close={2.3, 1.15 ,  2.5, 2.8,    4,  5.1, 3.5, 3.2};
 	double[] min2={1.5, 0.85 , 1.5, 2.8,    3,  4.8, 3, 2.5};
 	double[] max2={2.5, 1.5  , 2.6, 3.2,    4.4,  5.3, 4.5, 3.3};
 
-	MaxMinDataSerie ds1=new MaxMinDataSerie(doubleArrayToRValue(min),doubleArrayToRValue(max),
+	MaxMinDataSerie ds1=new MaxMinDataSerie(doubleArrayToRValue(open),doubleArrayToRValue(close),
 		doubleArrayToRValue(min2),doubleArrayToRValue(max2),null);
 	ds1.drawLineEnd=false;
 	// The second pair of arrays (max2, min2) is passed again here as the high/low range of each
@@ -794,10 +794,10 @@ public static Chart Example13()
 	ds1.pointColor=Color.FromArgb(100,Color.Green.R,Color.Green.G,Color.Green.B);
 	ds1.setMaxMinValues(doubleArrayToRValue(val2),null);
 	
-	double[] val13={2,1,2,3,4,5,4,3};
+	double[] val3={2,1,2,3,4,5,4,3};
 	// Same values as the bubble centres, drawn as a dotted line with yellow value labels so each
 	// bubble shows its number.
-	LineDataSerie ds2=new LineDataSerie(doubleArrayToRValue(val13),new LineStyle(1,Color.White,
+	LineDataSerie ds2=new LineDataSerie(doubleArrayToRValue(val3),new LineStyle(1,Color.White,
 		LineStyle.LINE_DOTS));
 	ds2.valueFont=new Font(new FontFamily("Arial"),10);
     ds2.valueColor=Color.Yellow;

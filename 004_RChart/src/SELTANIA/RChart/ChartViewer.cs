@@ -403,14 +403,14 @@ namespace SELTANIA.RChart
 
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                string @file = dialog.FileName;
+                string fileName = dialog.FileName;
 
                 ChartLoader loader = panel.getChartLoader();
                 panel.getChart().stopUpdater();
                 // Clear=true drops the loader's earlier parameters, so a file that omits a setting
                 // doesn't keep the value from the chart shown before.
-                loader.loadFromFile(@file, true);
-                Chart c = panel.buildChart();
+                loader.loadFromFile(fileName, true);
+                panel.buildChart();
                 this.Refresh();
             }
         }
@@ -490,7 +490,7 @@ namespace SELTANIA.RChart
 		loader.setParameter("CHART_WIDTH", "700");
 		
 
-		Chart chart=panel.buildChart();
+		panel.buildChart();
 
 		}
 		
