@@ -148,10 +148,10 @@ public class ChartExamples
     }
     public static Chart Example13()
     {
-        double[] dMax = { 2, 1, 2, 3, 4, 5, 4, 3 };
-        double[] dMin = { 0.5, 0, 0.2, 0.1, 0.5, 0, 1, 0 };
+        double[] dY = { 2, 1, 2, 3, 4, 5, 4, 3 };
+        double[] dRadius = { 0.5, 0, 0.2, 0.1, 0.5, 0, 1, 0 };
         MaxMinDataSerie graph1 = new MaxMinDataSerie(
-                    doubleArrayToRValue(dMax), null);
+                    doubleArrayToRValue(dY), null);
         // graph1 has filled bubbles and graph2 has outlined ones, so the two price series can be
         // told apart without a legend.
         graph1.bubbleChart = true;
@@ -162,9 +162,9 @@ public class ChartExamples
         graph1.pointColor = Color.FromArgb(Color.Green.R, Color.Green.G, Color.Green.B);
         // The bubble series gets its low values here. The second argument is left null, as it was
         // in the constructor.
-        graph1.setMaxMinValues(doubleArrayToRValue(dMin), null);
+        graph1.setMaxMinValues(doubleArrayToRValue(dRadius), null);
         double[] d2 = { 2, 1, 2, 3, 4, 5, 4, 3 };
-        // This dotted line uses the same values as graph1 (d2 equals dMax), so it joins the tops
+        // This dotted line uses the same values as graph1 (d2 equals dY), so it joins the tops
         // of the bubbles and carries the value text.
         LineDataSerie graph1a = new LineDataSerie(
             doubleArrayToRValue(d2),
@@ -174,17 +174,17 @@ public class ChartExamples
         graph1a.valueColor = Color.Yellow;
         graph1a.valueFont = new Font(FontFamily.GenericSansSerif, 9, FontStyle.Regular);
 
-        double[] d2Max = { 1, 2, 3, 2, 3, 4, 1, 2 };
-        double[] d2Min = { 0, 0.2, 0.2, 0, 0.2, 0, 0.3, 0 };
+        double[] d2Y = { 1, 2, 3, 2, 3, 4, 1, 2 };
+        double[] d2Radius = { 0, 0.2, 0.2, 0, 0.2, 0, 0.3, 0 };
         MaxMinDataSerie graph2 = new MaxMinDataSerie(
-                    doubleArrayToRValue(d2Max), null);
+                    doubleArrayToRValue(d2Y), null);
         graph2.bubbleChart = true;
         graph2.fillBubble = false;
         graph2.drawPoint = true;
         graph2.pointColor = Color.White;
-        graph2.setMaxMinValues(doubleArrayToRValue(d2Min), null);
+        graph2.setMaxMinValues(doubleArrayToRValue(d2Radius), null);
 
-        // This array equals d2Max, so the dotted line traces graph2's highs.
+        // This array equals d2Y, so the dotted line traces graph2's highs.
         double[] d3 = { 1, 2, 3, 2, 3, 4, 1, 2 };
         LineDataSerie graph2a = new LineDataSerie(
             doubleArrayToRValue(d3),
@@ -282,8 +282,8 @@ public class ChartExamples
         // Five equal values give five slices of 20% each. The "#PERCENTAGE#" label format prints
         // that share, not the raw 34.
         double[] d1 = { 34, 34, 34, 34, 34 };
-        bool[] isLine1a = { true, false, true, true };
-        string[] labels1a = {
+        bool[] keepTogether = { true, false, true, true };
+        string[] labels = {
         "Software",
         "Hardware",
         "Services",
@@ -295,17 +295,17 @@ public class ChartExamples
 							new FillStyle(Color.Green),
 							new FillStyle(Color.Yellow),
                             new FillStyle(Color.Red)};
-        PieDataSerie pie1 = new PieDataSerie(doubleArrayToRValue(d1), fStyles, isLine1a, labels1a);
+        PieDataSerie pie1 = new PieDataSerie(doubleArrayToRValue(d1), fStyles, keepTogether, labels);
         pie1.valueFont = new Font(FontFamily.GenericSansSerif, 10, FontStyle.Regular);
 
         Legend legend = new Legend();
         legend.background = new FillStyle(Color.LightGray);
         legend.border = new LineStyle(1, Color.Black, LineStyle.LINE_NORMAL);
-        legend.addItem(labels1a[0], new FillStyle(Color.Blue));
-        legend.addItem(labels1a[1], new FillStyle(Color.Green));
-        legend.addItem(labels1a[2], new FillStyle(Color.Yellow));
-        legend.addItem(labels1a[3], new FillStyle(Color.Cyan));
-        legend.addItem(labels1a[3], new FillStyle(Color.Green));
+        legend.addItem(labels[0], new FillStyle(Color.Blue));
+        legend.addItem(labels[1], new FillStyle(Color.Green));
+        legend.addItem(labels[2], new FillStyle(Color.Yellow));
+        legend.addItem(labels[3], new FillStyle(Color.Cyan));
+        legend.addItem(labels[3], new FillStyle(Color.Green));
 
         Title title = new Title("Sales 2005"); ;
         PiePlotter p = new PiePlotter();
@@ -471,13 +471,13 @@ public class ChartExamples
         RadarPlotter rPlot = new RadarPlotter();
         // There is one maximum and one minimum per factor. These 5 entries match the 5 values in
         // each series.
-        double[] d3a = { 6, 6, 6, 6, 6 };
-        double[] d3 = { 0, 0, 0, 0, 0 };
+        double[] maxs = { 6, 6, 6, 6, 6 };
+        double[] mins = { 0, 0, 0, 0, 0 };
         string[] names = { "factor1", "factor2", "factor3", "factor4", "factor5", "factor6" };
         // Each radar spoke runs from 0 to 6. This covers the series maxima of 5 and 4.2, so no
         // point reaches the outer ring.
-        rPlot.factorMaxs = d3a;
-        rPlot.factorMins = d3;
+        rPlot.factorMaxs = maxs;
+        rPlot.factorMins = mins;
         rPlot.factorNames = names;
         rPlot.backStyle = new FillStyle(Color.Yellow);
         rPlot.gridStyle = new LineStyle(1, Color.Black, LineStyle.LINE_DASHED);
@@ -504,8 +504,7 @@ public class ChartExamples
         // This builds the same alpha-100 value as the blue fill in Example1. Color.Green is (0,
         // 128, 0), so the result is 0x64008000, a translucent green that lets graph1's fill show
         // beneath it.
-        Color c = Color.FromArgb(1677721600 + (Color.Green.R << 16) + (Color.Green.G << 8) + Color.Green.B);
-        graph2.fillStyle = new FillStyle(c);
+        graph2.fillStyle = new FillStyle(Color.FromArgb(1677721600 + (Color.Green.R << 16) + (Color.Green.G << 8) + Color.Green.B));
         Legend legend = new Legend();
         legend.addItem("Products", new FillStyle(Color.Blue));
         legend.addItem("Services", new FillStyle(Color.Green));
@@ -691,8 +690,7 @@ public class ChartExamples
             new Font(FontFamily.GenericSansSerif, 11, FontStyle.Regular));
         LinePlotter linePlot = new LinePlotter();
         BarPlotter barPlot = new BarPlotter();
-        // The cast selects the Chart constructor overload that takes a Plotter.
-        Chart barLineCh = new Chart(title, (Plotter)barPlot, xAxis, yAxis);
+        Chart barLineCh = new Chart(title, barPlot, xAxis, yAxis);
         // addPlotter overlays the line plotter on the same axes as the bar plotter passed to the
         // constructor. Series are then added to each plotter directly, not to the chart, so each
         // one is drawn by its own plotter type.
@@ -717,17 +715,17 @@ public class ChartExamples
 
     public static Chart Example14()
     {
-        double[] dMax = { 2, 1, 2, 3, 4, 5, 4, 3 };
+        double[] d1 = { 2, 1, 2, 3, 4, 5, 4, 3 };
         double[] dMin = { 1.5, 0.85, 1.5, 2.8, 3, 4.8, 3.5, 2.5 };
-        double[] dOpen = { 2.3, 1.15, 2.5, 3.2, 4.4, 5.3, 4.5, 3.3 };
+        double[] dMax = { 2.3, 1.15, 2.5, 3.2, 4.4, 5.3, 4.5, 3.3 };
         MaxMinDataSerie graph1 = new MaxMinDataSerie(
-                    doubleArrayToRValue(dMax), null);
+                    doubleArrayToRValue(d1), null);
         graph1.drawPoint = true;
         graph1.drawLineEnd = true;
         graph1.pointColor = Color.Green;
-        // The second and third value sets go in here. The range runs from dOpen down to dMin
-        // around each dMax point.
-        graph1.setMaxMinValues(doubleArrayToRValue(dOpen), doubleArrayToRValue(dMin));
+        // The second and third value sets go in here. The range runs from dMax down to dMin
+        // around each d1 point.
+        graph1.setMaxMinValues(doubleArrayToRValue(dMax), doubleArrayToRValue(dMin));
         graph1.maxminStyle = new LineStyle(1, Color.White, LineStyle.LINE_NORMAL);
         double[] d2 = { 2, 1, 2, 3, 4, 5, 4, 3 };
         LineDataSerie graph1a = new LineDataSerie(
@@ -832,20 +830,20 @@ public class ChartExamples
 
     public static Chart Example11()
     {
-        double[] dMax = { 2, 1, 2, 3, 4.3, 5, 4, 3 };
-        double[] dOpen = { 2.3, 1.15, 2.5, 2.8, 4, 5.1, 3.5, 3.2 };
-        double[] dClose = { 1.5, 0.85, 1.5, 2.8, 3, 4.8, 3, 2.5 };
-        double[] dMin = { 2.5, 1.5, 2.6, 3.2, 4.4, 5.3, 4.5, 3.3 };
+        double[] dOpen = { 2, 1, 2, 3, 4.3, 5, 4, 3 };
+        double[] dClose = { 2.3, 1.15, 2.5, 2.8, 4, 5.1, 3.5, 3.2 };
+        double[] dMin = { 1.5, 0.85, 1.5, 2.8, 3, 4.8, 3, 2.5 };
+        double[] dMax = { 2.5, 1.5, 2.6, 3.2, 4.4, 5.3, 4.5, 3.3 };
         MaxMinDataSerie graph1 = new MaxMinDataSerie(
-                    doubleArrayToRValue(dMax),
                     doubleArrayToRValue(dOpen),
                     doubleArrayToRValue(dClose),
                     doubleArrayToRValue(dMin),
+                    doubleArrayToRValue(dMax),
                     null);
         graph1.drawLineEnd = false;
-        // This call replaces the values that were passed to the constructor, using dMin and then
-        // dClose.
-        graph1.setMaxMinValues(doubleArrayToRValue(dMin), doubleArrayToRValue(dClose));
+        // This call replaces the values that were passed to the constructor, using dMax and then
+        // dMin.
+        graph1.setMaxMinValues(doubleArrayToRValue(dMax), doubleArrayToRValue(dMin));
         graph1.maxminStyle = new LineStyle(1, Color.Black, LineStyle.LINE_NORMAL);
         graph1.drawPoint = false;
         // This colour applies to the candles that the library counts as rising.

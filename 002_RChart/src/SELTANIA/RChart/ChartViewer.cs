@@ -440,7 +440,7 @@ namespace SELTANIA.RChart
 				l.loadFromFile(fileName,true);
 				
 
-				Chart c=panel.buildChart();
+				panel.buildChart();
 				Refresh();	
 			}
 		}
@@ -512,7 +512,7 @@ namespace SELTANIA.RChart
 			l.setParameter("CHART_TRIGGER_EVENTS","true");
 			
 			// build chart //
-			Chart c=panel.buildChart();
+			panel.buildChart();
 
 		}
 
