@@ -389,7 +389,7 @@ namespace SELTANIA.RChart{
           panel.getChart().stopUpdater();
           loader.loadFromFile(inFile,true);
 
-          Chart newchart=panel.buildChart();
+          panel.buildChart();
 
           Refresh();
        }
@@ -488,7 +488,7 @@ namespace SELTANIA.RChart{
       // There is one link per point of series 1, five in all, matching its five data values.
       loader.setParameter("SERIE_LINKS_1","http://www.charts.example|http://www.charts.example|http://www.charts.example|http://www.charts.example|http://www.charts.example");
       loader.setParameter("CHART_TRIGGER_EVENTS","true");
-      Chart chart=panel.buildChart();
+      panel.buildChart();
 
     }
 
@@ -604,7 +604,7 @@ namespace SELTANIA.RChart{
            // second is 30, serie1 becomes "12|14|16|18|20|22|24|26|28" and serie2 becomes
            // "2|2|2|3|3|3|4|4|4". The values wrap from 59 back to 0 when a minute boundary is
            // crossed.
-           for (int e=0;e<9;e++) {
+           for (int i=0;i<9;i++) {
                d=d.AddSeconds(-2);
                 if (serie1.Length>0) serie1="|"+serie1;
                     serie1=""+d.Second+serie1;
