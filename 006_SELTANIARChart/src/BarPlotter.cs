@@ -113,15 +113,15 @@ namespace SELTANIA.RChart
 			FillStyle tempStyle;
 			bool isnegative = false;
 	    
-			Scale xAxis = null;
-			Scale yAxis = null;
+			Scale hScale = null;
+			Scale vScale = null;
 			if (verticalBars) {
-				xAxis = getActiveXScale(s);
-				yAxis = getActiveYScale(s);
+				hScale = getActiveXScale(s);
+				vScale = getActiveYScale(s);
 			}
 			else {
-				xAxis = getActiveYScale(s);
-				yAxis = getActiveXScale(s);
+				hScale = getActiveYScale(s);
+				vScale = getActiveXScale(s);
 			}
 	    	
 			s.hotAreas.removeAllElements();
@@ -132,7 +132,7 @@ namespace SELTANIA.RChart
 			if (serieX == 0) labelsPos = new int[s.getSize()];
 	
 			// tickSize is the pixel width of one unit on the category axis.
-			tickSize = xAxis.getScreenCoord(xAxis.min+1)-xAxis.getScreenCoord(xAxis.min);
+			tickSize = hScale.getScreenCoord(hScale.min+1)-hScale.getScreenCoord(hScale.min);
 			if (tickSize < 0) tickSize *= -1;
 			if (originalBarWidth == -1) originalBarWidth = barWidth;
 			barWidth = originalBarWidth;
@@ -188,8 +188,8 @@ namespace SELTANIA.RChart
 					y += yy;
 				}
 		
-				x0 = xAxis.getScreenCoord(x+1);
-				if (barAtAxis) x0 = xAxis.getScreenCoord(x);
+				x0 = hScale.getScreenCoord(x+1);
+				if (barAtAxis) x0 = hScale.getScreenCoord(x);
 				// For horizontal bars the category and the value swap roles, so x holds the value
 				// from here on.
 				if (verticalBars == false) {double t = x;x = y;y = t;}

@@ -1301,14 +1301,13 @@ namespace SELTANIA.RChart
 				if (YAxis != null && stringyFormat.Length > 0)
                     stringy = currentValueY.ToString(stringyFormat);
 
-				string stringy2 = stringy;
 
 				int tipy = (int) (g.MeasureString("X", tipFont).Height) + 4;
-				int tipx =  (int) g.MeasureString(stringy2, tipFont).Width + 4;
+				int tipx =  (int) g.MeasureString(stringy, tipFont).Width + 4;
 
 				g.FillRectangle(new System.Drawing.SolidBrush(tipColor), new System.Drawing.Rectangle(currentX, currentY - tipy, tipx, tipy));
 				g.DrawRectangle(new Pen(tipFontColor), new System.Drawing.Rectangle(currentX, currentY - tipy, tipx, tipy));
-				g.DrawString(stringy2, tipFont, new System.Drawing.SolidBrush(tipFontColor), currentX + 2, currentY + 2 - tipy);
+				g.DrawString(stringy, tipFont, new System.Drawing.SolidBrush(tipFontColor), currentX + 2, currentY + 2 - tipy);
 			  
 			}
         

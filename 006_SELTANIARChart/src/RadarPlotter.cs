@@ -56,8 +56,8 @@ namespace SELTANIA.RChart
 				d=height;
 
 			d = (int)(d*radiusModifier);
-			int hmargin = (int)((width-d)/2);
-			int vmargin = (int)((height-d)/2);
+			int hmargin = (width-d)/2;
+			int vmargin = (height-d)/2;
 			int X = (hmargin)+(x)+(d/2);
 			int Y = (vmargin)+(y)+(d/2);
 
